@@ -5,6 +5,7 @@ using Npgsql;
 using NpgsqlTypes;
 using System.Net;
 using Fenroza.com.Zebra7.Config;
+using Fenroza.com.Zebra7.Licensing;
 using Fenroza.com.Zebra7.Security;
 using Fenroza.com.Zebra7.Setup;
 using Fenroza.com.Zebra7.Utils;
@@ -48,6 +49,23 @@ namespace Fenroza.com.Zebra7
         {
             get { return FIsReadOnlyMode; }
             set { FIsReadOnlyMode = value; }
+        }
+
+        /// <summary>
+        /// The last licence evaluation. For other modules.
+        /// </summary>
+        public static TrialStatus LicenseStatus { get; private set; } = new TrialStatus();
+
+        ///<summary>
+        ///ライセンスの評価（ストア版はサブスク、それ以外は評価版）。結果で閲覧専用にする。
+        ///</summary>
+        public static TrialStatus EvaluateLicense(StoreLicenseCheckTrigger trigger)
+        {
+            LicenseStatus = FIsStoreDistribution
+                ? new StoreLicenseStatusService().Evaluate(trigger)
+                : new TrialStatusService().Evaluate(false);
+            FIsReadOnlyMode = LicenseStatus.IsReadOnlyMode;
+            return LicenseStatus;
         }
 
         ///<summary>
@@ -276,6 +294,20 @@ namespace Fenroza.com.Zebra7
         }
 
         ///<summary>
+        ///DBのバージョンアップ（バージョン順）
+        ///</summary>
+        public static void VersionUp(ClassVersionUp cVup)
+        {
+            VUp603();
+            cVup.vup604();
+            cVup.vup606();
+            cVup.vup6013();
+            cVup.vup6017();
+            cVup.vup6018();
+            cVup.vup6019();
+        }
+
+        ///<summary>
         ///エントリーポイント
         ///</summary>
         [STAThread]
@@ -309,10 +341,14 @@ namespace Fenroza.com.Zebra7
 
             //DBのバージョンアップ処理
             ClassVersionUp cVup = new ClassVersionUp();
+            VersionUp(cVup);
             //userlevel取得
             GetUserLevel(uid);
             //項目名の取得
             GetMeisyou();
+
+            //ライセンスの評価
+            EvaluateLicense(StoreLicenseCheckTrigger.Startup);
 
             //メイン画面
             Application.Run(new FormMain());

@@ -1,7 +1,7 @@
 using Npgsql;
 using System;
 using System.Windows.Forms;
-using static Fenroza.com.Zebra7.Kanrisya.FormMain;
+using static Fenroza.com.Zebra7.FormMain;
 
 namespace Fenroza.com.Zebra7.Kanrisya;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Npgsql;
 using NpgsqlTypes;
 using Fenroza.com.Zebra7.Utils;
-using static Fenroza.com.Zebra7.Kanrisya.FormMain;
+using static Fenroza.com.Zebra7.FormMain;
 
 namespace Fenroza.com.Zebra7.Kanrisya;
 

@@ -68,6 +68,7 @@ internal sealed class StoreLicenseStateStore
         var json = JsonSerializer.Serialize(model, SerializerOptions);
         var encrypted = SecretProtector.Protect(json);
         File.WriteAllText(TempFilePath, encrypted);
-        File.Move(TempFilePath, FilePath, true);
+        if (File.Exists(FilePath)) File.Replace(TempFilePath, FilePath, null);
+        else File.Move(TempFilePath, FilePath);
     }
 }

@@ -676,7 +676,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					}
 				}
 					//表データ印字項目モード
-				else if (FMouseMode == zMouseMode.Koumoku)
+				else if (FMouseMode == zMouseMode.Data)
 				{
 					using (FormSelectKoumoku fr = new FormSelectKoumoku())
 					{
