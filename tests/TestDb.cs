@@ -74,6 +74,17 @@ public static class Ui
     public static void Click(Control button) =>
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(button, new object[] { EventArgs.Empty });
 
+    /// <summary>The control of a form (or of its pages) whose Tag is the field's name_e.</summary>
+    public static T ByTag<T>(Control parent, string tag) where T : Control =>
+        parent.Controls.OfType<T>().First(c => Convert.ToString(c.Tag) == tag);
+
+    /// <summary>An answer that presses OK on every message box and leaves other windows to <paramref name="other"/>.</summary>
+    public static Func<Form, bool> OkTo(Func<Form, bool> other = null) => f =>
+    {
+        if (f.GetType().Name.Contains("MessageBox")) { f.DialogResult = DialogResult.OK; return true; }
+        return other != null && other(f);
+    };
+
     public static void Call(object form, string method, params object[] args) =>
         form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)!.Invoke(form, args);
 
@@ -84,6 +95,7 @@ public static class Ui
     public static List<string> Answer(Action action, Func<Form, bool> answer = null)
     {
         var seen = new List<string>();
+        Exception failure = null;
         var before = Application.OpenForms.Cast<Form>().ToList();
         using var timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
@@ -92,13 +104,19 @@ public static class Ui
             {
                 var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string;
                 seen.Add(text ?? f.Text);
-                if (answer == null || !answer(f)) f.Close();
                 before.Add(f);
+                // Answered from the window's own loop, so that the timer can answer what the answer opens.
+                f.BeginInvoke(new Action(() =>
+                {
+                    try { if (answer == null || !answer(f)) f.Close(); }
+                    catch (Exception ex) { failure ??= ex; f.Close(); }
+                }));
             }
         };
         timer.Start();
         action();
         timer.Stop();
+        if (failure != null) throw new Exception("answer failed", failure);
         return seen;
     }
 }

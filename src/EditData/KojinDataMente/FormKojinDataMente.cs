@@ -872,7 +872,11 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
             {
                 ClearWindow();
 
-                // FKojinList is read here before the null check below, so it must already exist.
+                if (FKojinList == null)
+                {
+                    return;
+                }
+
                 if (FKojinList.Count > 0)
                 {
                     textBoxCurrPos.Text = Convert.ToString(FCurrPos + 1);
@@ -880,11 +884,6 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                 else
                 {
                     textBoxCurrPos.Text = "0";
-                }
-
-                if (FKojinList == null)
-                {
-                    return;
                 }
 
                 if (FKojinList.Count == 0)
@@ -1350,9 +1349,9 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                     // This deletes all data for the person, then reloads the list so that the
                     // position is clamped to the new count.
                     ClassKojinData.DoDeleteAll(textBoxKojinCd.Text);
+                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), "KMaster : Delete at " + textBoxKojinCd.Text);
                     GetKojinList();
                     GetData();
-                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), "KMaster : Delete at " + textBoxKojinCd.Text);
                 }
             }
             else if (myListView.SelectedItems.Count > 0)
