@@ -70,9 +70,11 @@ public static class Ui
     public static T Find<T>(Control parent, string name) where T : Control =>
         (T)parent.Controls.Find(name, true).First();
 
-    /// <summary>Clicks a button of a form that need not be on the screen.</summary>
-    public static void Click(Control button) =>
-        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(button, new object[] { EventArgs.Empty });
+    /// <summary>Clicks an enabled button of a form that need not be on the screen.</summary>
+    public static void Click(Control button)
+    {
+        if (button.Enabled) typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(button, new object[] { EventArgs.Empty });
+    }
 
     /// <summary>The control of a form (or of its pages) whose Tag is the field's name_e.</summary>
     public static T ByTag<T>(Control parent, string tag) where T : Control =>

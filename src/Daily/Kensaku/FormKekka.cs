@@ -48,6 +48,7 @@ public class FormKekka : Form
   private void FormKekka_Load(object sender, EventArgs e)
   {
     var table = new DataTable();
+    buttonOK.Enabled = false;
     try
     {
       using var da = new NpgsqlDataAdapter(FSql, FormMain.GlobalCon);
@@ -79,9 +80,10 @@ public class FormKekka : Form
         cmd.Parameters.Add(new NpgsqlParameter("user_id", NpgsqlDbType.Text)).Value = Program.User_id;
         cmd.Parameters.Add(new NpgsqlParameter("kensaku_no", NpgsqlDbType.Integer)).Value = 0;
         cmd.Parameters.Add(new NpgsqlParameter("kojin_cd", NpgsqlDbType.Text));
-        foreach (DataRow row in table.Rows)
+        // 詳細の表と結合した SQL では同じ人が何行も返るので、１人１行にする
+        foreach (var kojin_cd in table.Rows.Cast<DataRow>().Select(r => r["kojin_cd"].ToString()).Distinct())
         {
-          cmd.Parameters["kojin_cd"].Value = row["kojin_cd"].ToString();
+          cmd.Parameters["kojin_cd"].Value = kojin_cd;
           cmd.ExecuteNonQuery();
         }
       }
