@@ -48,10 +48,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series
     {
+        bool enabled = true;
+        internal Action Changed = () => { };
+
         public string Name { get; set; } = "";
         public string ChartArea { get; set; } = "";
         public string Legend { get; set; } = "";
-        public bool Enabled { get; set; } = true;
+        public bool Enabled { get => enabled; set { enabled = value; Changed(); } }
         public DataPointCollection Points { get; } = new DataPointCollection();
     }
 
@@ -86,7 +89,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void EndInit()
         {
-            foreach (var s in Series) s.Points.Changed = Invalidate;
+            foreach (var s in Series) s.Points.Changed = s.Changed = Invalidate;
         }
 
         public HitTestResult HitTest(int x, int y)

@@ -37,7 +37,7 @@ public partial class FormPyramid : Form
     var sql =
       "select extract(year from age(kijyunbi.kijyunbi, " + table + "." + field + ")) as ageyy, count(*) as cnt from kijyunbi, " + table;
     var postStr =
-      " group by age(kijyunbi.kijyunbi, " + table + "." + field + ") order by ageyy";
+      " group by 1 order by ageyy";
 
     var conditionElements = new System.Collections.Generic.List<string>();
     conditionElements.Add(_sex);
@@ -61,6 +61,7 @@ public partial class FormPyramid : Form
     if (RBSelected.Checked)
     {
       join_kekka = " join kensaku_kekka using (kojin_cd) ";
+      conditionElements.Add("kensaku_kekka.user_id = :user_id");
     }
 
     // Empty conditions are dropped, so the total passes "" without leaving a stray "and".
@@ -122,6 +123,7 @@ public partial class FormPyramid : Form
     if (RBSelected.Checked)
     {
       join_kekka = " join kensaku_kekka using (kojin_cd) ";
+      conditionalStr += " and kensaku_kekka.user_id = :user_id ";
     }
 
     var com1 = new NpgsqlCommand(sql + join_kekka + whereStr + conditionalStr + postStr, FormMain.GlobalCon);
