@@ -49,8 +49,9 @@ public class FormInfoTableField : Form
     /// </summary>
     private void GetTable()
     {
-        // まず一覧をクリアする
+        // まず一覧をクリアする（表の選択が外れるので、項目の一覧も）
         this.LVTable.Items.Clear();
+        this.LVField.Items.Clear();
         // 表情報マスタから読込む
         using var rdr = new NpgsqlCommand("select * from info_table order by table_no", GlobalCon).ExecuteReader();
 
