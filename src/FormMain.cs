@@ -351,10 +351,15 @@ namespace Fenroza.com.Zebra7
         #endregion
 
         #region ライセンス
+        /// <summary>
+        /// TrialState の順の表示名
+        /// </summary>
+        private static readonly string[] StateNames = { "評価版", "評価版（期限切れ）", "サブスク版", "サブスク版（権利なし）", "不明", "要確認" };
+
         private void ShowLicense()
         {
             TrialStatus status = Program.LicenseStatus;
-            string text = "状態：" + status.State.ToString();
+            string text = "状態：" + StateNames[(int)status.State];
             if (status.State == TrialState.TrialActive || status.State == TrialState.TrialExpired)
             {
                 text += "\r\n評価版の残り日数：" + status.RemainingDays.ToString() + " 日";
