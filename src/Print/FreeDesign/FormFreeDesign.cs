@@ -41,10 +41,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			get { return zDrawToolStrip1.ZPictureBox; }
 		}
 
-		private void zDrawToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		private void ModeButton_Click(object sender, EventArgs e)
 		{
 			// 選んだモードは３つの領域に使う
-			if (e.ClickedItem.Tag is zMouseMode mode)
+			if ((sender as ToolStripItem).Tag is zMouseMode mode)
 			{
 				zPBHeader.MouseMode = mode;
 				zPBData.MouseMode = mode;
@@ -176,7 +176,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			}
 
 			zDrawToolStrip1 = new zDrawToolStrip { ZPictureBox = zPBData };
-			zDrawToolStrip1.ItemClicked += zDrawToolStrip1_ItemClicked;
+			foreach (ToolStripItem item in zDrawToolStrip1.Items)
+			{
+				item.Click += ModeButton_Click;
+			}
 			ToolStrip toolStripCommand = new ToolStrip();
 			string[][] commands = {
 				new[] { "buttonDelete", "削除" }, new[] { "buttonFront", "前面へ" }, new[] { "buttonBack", "背面へ" },

@@ -352,14 +352,11 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 
 		/// <summary>
 		/// Prints one page. The header and footer are drawn before the data loop, using the record
-		/// at the current dataPos.
+		/// at the current dataPos once the pages before FromPage are skipped.
 		/// </summary>
 		protected override void printDocument_PrintPage(System.Object sender, PrintPageEventArgs e)
 		{
 			int pos_cnt = 0;
-
-			this.DrawHeader(e);
-			this.DrawFooter(e);
 
 			if (FKojinList != null)
 			{
@@ -379,6 +376,10 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 						pos_cnt = 0;
 					}
 				}
+
+				// The header and footer show the record that starts this page, also after skipping.
+				this.DrawHeader(e);
+				this.DrawFooter(e);
 
 				while (true)
 				{

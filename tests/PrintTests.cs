@@ -1,0 +1,211 @@
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Reflection;
+using Fenroza.com.Zebra7.Print.FreeDesign;
+using Fenroza.com.Zebra7.Print.FreePrint;
+using Fenroza.com.Zebra7.UserControls;
+
+namespace Fenroza.com.Zebra7.Tests;
+
+[Collection("db")]
+public class PrintTests
+{
+    public PrintTests()
+    {
+        TestDb.Reset();
+        TestDb.Exec("update kmaster set rsei = case kojin_cd when '0002' then 'SUZUKI' when '0004' then null else 'SAME' end");
+    }
+
+    static Font TestFont => new Font("DejaVu Sans", 14);
+
+    static zDataRow Data(string area, float x, float y, float h = 30, float w = 200) => new zDataRow
+    {
+        DataType = zDataRow.zPrintDataType.Data, Draw_area = area, Table_no = 1, Field_no = 6, Rireki = "",
+        DataRect = new RectangleF(x, y, w, h), DataFont = TestFont, DataColor = Color.Black,
+    };
+
+    static zDataRow Label(string area, string text, float h = 30) => new zDataRow
+    {
+        DataType = zDataRow.zPrintDataType.Label, Draw_area = area, DataString = text,
+        DataRect = new RectangleF(0, 0, 300, h), DataFont = TestFont, DataColor = Color.Black,
+    };
+
+    /// <summary>An A4 portrait preview with 100 margins: data cells of 300 x 200 give 2 columns and 3 rows.</summary>
+    static FormPreviewFreePrint Preview(ArrayList layout, string[] people, bool onePerson = false)
+    {
+        var settings = new PrintDocument().DefaultPageSettings;
+        settings.PaperSize = new PaperSize("A4", 827, 1169);
+        settings.Margins = new Margins(100, 100, 100, 100);
+        settings.Landscape = false;
+        var frm = new FormPreviewFreePrint
+        {
+            DataArray = layout, HeaderHeight = 100, FooterHeight = 80, DataWidth = 300, DataHeight = 200,
+            KojinList = new ArrayList(people), OnePerson = onePerson, PageSettings = settings,
+        };
+        frm.Show();
+        return frm;
+    }
+
+    static Bitmap[] Pages(FormPreviewFreePrint frm, int from = 0, int to = 0)
+    {
+        var doc = Ui.Get<PrintDocument>(frm, "printDocument");
+        if (from > 0)
+        {
+            doc.PrinterSettings.PrintRange = PrintRange.SomePages;
+            doc.PrinterSettings.FromPage = from;
+            doc.PrinterSettings.ToPage = to;
+        }
+        var preview = new PreviewPrintController();
+        doc.PrintController = preview;
+        doc.Print();
+        return preview.GetPreviewPageInfo().Select(p => new Bitmap(p.Image)).ToArray();
+    }
+
+    /// <summary>The pixels of the data cell at (col, row) of a page.</summary>
+    static string Cell(Bitmap page, int col, int row)
+    {
+        var sb = new System.Text.StringBuilder();
+        for (int y = 200 + 200 * row; y < 400 + 200 * row; y += 2)
+            for (int x = 100 + 300 * col; x < 400 + 300 * col; x += 2)
+                sb.Append(page.GetPixel(x, y).GetBrightness() < 0.5 ? '#' : '.');
+        return sb.ToString();
+    }
+
+    static bool Blank(string cell) => !cell.Contains('#');
+
+    [Fact]
+    public void TheMainWindowsLayoutHostPreviewsTheChosenPeople()
+    {
+        var main = new FormMain();
+        main.Show();
+        int pages = 0;
+        Ui.Answer(() => Ui.Call(main, "buttonFreeDesign_Click", main, EventArgs.Empty), f =>
+        {
+            switch (f)
+            {
+                case FormFreeDesign host:
+                    var tools = Ui.Get<zDrawToolStrip>(host, "zDrawToolStrip1");
+                    var data = Ui.Get<zPictureBox>(host, "zPBData");
+                    var header = Ui.Get<zPictureBox>(host, "zPBHeader");
+                    tools.Items["toolStripButtonData"].PerformClick();
+                    Ui.Call(data, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+                    tools.Items["toolStripButtonLabel"].PerformClick();
+                    Ui.Call(header, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Assert.Equal(new[] { "data:個人マスタ.ローマ字姓", "header:ROSTER" },
+                        data.DataArray.Cast<zDataRow>().Select(r => r.Draw_area + ":" + r.DataString));
+                    Assert.Same(data.DataArray, header.DataArray);
+                    Ui.Find<NumericUpDown>(host, "numericDataHeight").Value = 300;
+                    Assert.Equal(300, data.Height);
+                    host.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "buttonPreview").PerformClick();
+                    host.Close();
+                    return true;
+                case FormSelectKoumoku k:
+                    var table = Ui.Get<zComboBoxTable>(k, "zComboBoxTable1");
+                    table.SelectedIndex = table.FindStringExact("個人マスタ");
+                    var field = Ui.Get<zComboBoxField>(k, "zComboBoxField1");
+                    field.SelectedIndex = field.FindStringExact("ローマ字姓");
+                    Ui.Click(Ui.Get<Button>(k, "buttonOk"));
+                    return true;
+                case FormEditLabel l:
+                    Ui.Get<TextBox>(l, "textBox1").Text = "ROSTER";
+                    Ui.Click(Ui.Get<Button>(l, "buttonOk"));
+                    return true;
+                case FormPreviewFreePrint p:
+                    pages = Pages(p).Length;
+                    p.Close();
+                    return true;
+            }
+            return false;
+        });
+        main.Close();
+        // 全員は 0001 と 0002：１ページ
+        Assert.Equal(1, pages);
+    }
+
+    [Fact]
+    public void PagesHoldAGridOfCellsOrOnePersonEach()
+    {
+        var people = new[] { "0001", "0002", "0003", "0004", "0001", "0002", "0003" };
+        var layout = new ArrayList { Data("data", 10, 10), Label("header", "ROSTER") };
+
+        var frm = Preview(layout, people);
+        var pages = Pages(frm);
+        Assert.Equal(2, pages.Length);
+        Assert.Equal(2, Ui.Get<int>(frm, "col"));
+        Assert.Equal(3, Ui.Get<int>(frm, "row"));
+        // 値：同じ値のセルは同じ画素、ちがう値はちがう画素、空の値は空白
+        Assert.Equal(Cell(pages[0], 0, 0), Cell(pages[0], 0, 1));
+        Assert.NotEqual(Cell(pages[0], 0, 0), Cell(pages[0], 1, 0));
+        Assert.True(Blank(Cell(pages[0], 1, 1)));
+        Assert.False(Blank(Cell(pages[1], 0, 0)));
+        Assert.True(Blank(Cell(pages[1], 1, 0)));
+
+        // ２ページ目だけ：７人目
+        var some = Pages(frm, 2, 2);
+        Assert.Single(some);
+        Assert.Equal(Cell(pages[1], 0, 0), Cell(some[0], 0, 0));
+        frm.Close();
+
+        frm = Preview(layout, people.Take(3).ToArray(), onePerson: true);
+        pages = Pages(frm);
+        Assert.Equal(3, pages.Length);
+        Assert.Equal(Cell(pages[1], 0, 0), Cell(pages[1], 1, 2));
+        Assert.NotEqual(Cell(pages[0], 0, 0), Cell(pages[1], 0, 0));
+        frm.Close();
+    }
+
+    [Fact]
+    public void SelectionCommandsActOnTheSelectedItems()
+    {
+        using var host = new FormFreeDesign { KojinSql = Utils.ClassKojinData.MakeSqlAll("") };
+        host.Show();
+        var data = Ui.Get<zPictureBox>(host, "zPBData");
+        var a = Label("data", "A");
+        var b = Label("data", "B");
+        var c = Label("data", "C");
+        data.DataArray.AddRange(new[] { a, b, c });
+        void Command(string name) => Ui.Call(host, "Command_Click", new ToolStripButton { Name = name }, EventArgs.Empty);
+
+        b.Selected = true;
+        Command("buttonFront");
+        Assert.Equal("ACB", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
+        Command("buttonBack");
+        Assert.Equal("BAC", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
+        Command("buttonDelete");
+        Assert.Equal("AC", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
+        host.Close();
+    }
+
+    [Fact]
+    public void PrintingToThePdfPrinterWritesThePages()
+    {
+        var pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+        if (Directory.Exists(pdfDir)) foreach (var f in Directory.GetFiles(pdfDir)) File.Delete(f);
+        // Under Mono, printed text whose box lies well below its own height is dropped (libgdiplus),
+        // so the values are read from the header, which shows the record that starts the page.
+        var header = Data("header", 310, 0, 60, 400);
+        var frm = Preview(new ArrayList { header, Label("header", "ROSTER", 60) }, new[] { "0001", "0003", "0001", "0004", "0003", "0001", "0002" });
+        var doc = Ui.Get<PrintDocument>(frm, "printDocument");
+        doc.PrinterSettings.PrintRange = PrintRange.SomePages;
+        doc.PrinterSettings.FromPage = 2;
+        doc.PrinterSettings.ToPage = 2;
+        doc.PrintController = new StandardPrintController();
+        doc.Print();
+        frm.Close();
+        string pdf = null;
+        for (int i = 0; i < 60 && pdf == null; i++)
+        {
+            Thread.Sleep(500);
+            pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault() : null;
+        }
+        Assert.NotNull(pdf);
+        Thread.Sleep(1000);
+        var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+        var text = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        Assert.Equal(new[] { "ROSTER", "SUZUKI" }, text.Split(new[] { ' ', '\n', '\f' }, StringSplitOptions.RemoveEmptyEntries).Take(2));
+        Assert.DoesNotContain("SAME", text);
+    }
+}
