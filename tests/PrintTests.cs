@@ -93,8 +93,11 @@ public class PrintTests
                     Ui.Call(data, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
                     tools.Items["toolStripButtonLabel"].PerformClick();
                     Ui.Call(header, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                    Assert.Equal(new[] { "data:個人マスタ.ローマ字姓", "header:ROSTER" },
+                    tools.Items["toolStripButtonImage"].PerformClick();
+                    Ui.Call(data, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 200, 20, 0));
+                    Assert.Equal(new[] { "data:個人マスタ.ローマ字姓", "header:ROSTER", "data:個人マスタ.顔写真" },
                         data.DataArray.Cast<zDataRow>().Select(r => r.Draw_area + ":" + r.DataString));
+                    Assert.Equal(new SizeF(100, 120), data.DataArray.Cast<zDataRow>().Last().DataRect.Size);
                     Assert.Same(data.DataArray, header.DataArray);
                     Ui.Find<NumericUpDown>(host, "numericDataHeight").Value = 300;
                     Assert.Equal(300, data.Height);
@@ -107,6 +110,9 @@ public class PrintTests
                     var field = Ui.Get<zComboBoxField>(k, "zComboBoxField1");
                     field.SelectedIndex = field.FindStringExact("ローマ字姓");
                     Ui.Click(Ui.Get<Button>(k, "buttonOk"));
+                    return true;
+                case FormSelectImage i:
+                    Ui.Click(Ui.Get<Button>(i, "buttonOK"));
                     return true;
                 case FormEditLabel l:
                     Ui.Get<TextBox>(l, "textBox1").Text = "ROSTER";
