@@ -4,12 +4,10 @@ using System.Globalization;
 
 namespace System
 {
+    /// <summary>Only MinValue (00:00) is used, so the time of day is always midnight.</summary>
     public readonly struct TimeOnly
     {
         public static readonly TimeOnly MinValue = default;
-        readonly long ticks;
-
-        public TimeSpan ToTimeSpan() => new TimeSpan(ticks);
     }
 
     public readonly struct DateOnly
@@ -18,7 +16,7 @@ namespace System
 
         public DateOnly(int year, int month, int day) { date = new DateTime(year, month, day); }
 
-        public DateTime ToDateTime(TimeOnly time) => date.Date + time.ToTimeSpan();
+        public DateTime ToDateTime(TimeOnly time) => date.Date;
 
         public static bool TryParse(string s, out DateOnly result)
         {
