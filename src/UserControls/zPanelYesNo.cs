@@ -14,12 +14,12 @@ namespace Fenroza.com.Zebra7.UserControls
         {
             radioYes.Text = "はい";
             radioYes.Location = new System.Drawing.Point(3, 3);
-            radioYes.AutoSize = true;
+            radioYes.Size = new System.Drawing.Size(70, 22);
             radioNo.Text = "いいえ";
-            radioNo.Location = new System.Drawing.Point(70, 3);
-            radioNo.AutoSize = true;
+            radioNo.Location = new System.Drawing.Point(80, 3);
+            radioNo.Size = new System.Drawing.Size(80, 22);
             radioNo.Checked = true;
-            this.Size = new System.Drawing.Size(150, 28);
+            this.Size = new System.Drawing.Size(165, 28);
             this.Controls.Add(radioYes);
             this.Controls.Add(radioNo);
         }
