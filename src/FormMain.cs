@@ -47,6 +47,14 @@ namespace Fenroza.com.Zebra7
         }
 
         ///<summary>
+        ///全員 / 検索された人の SQL
+        ///</summary>
+        private string KojinSql()
+        {
+            return radioButtonKensaku.Checked ? ClassKojinData.MakeSqlSelect("") : ClassKojinData.MakeSqlAll("");
+        }
+
+        ///<summary>
         ///このユーザの基準日。行がなければ今日の日付で作る。
         ///</summary>
         private DateTime GetKijyunbi()
@@ -113,7 +121,7 @@ namespace Fenroza.com.Zebra7
                 listViewKojin.Columns.Add(item[2].ToString(), 120);
             }
 
-            string sql = radioButtonKensaku.Checked ? ClassKojinData.MakeSqlSelect("") : ClassKojinData.MakeSqlAll("");
+            string sql = KojinSql();
             ArrayList kojinList = new ArrayList();
             using (NpgsqlCommand cmd = new NpgsqlCommand(sql + " order by kojin_cd", GlobalCon))
             using (NpgsqlDataReader dr = cmd.ExecuteReader())
@@ -230,10 +238,7 @@ namespace Fenroza.com.Zebra7
 
         private void buttonDoIt_Click(object sender, EventArgs e)
         {
-            using (FormDoIt frm = new FormDoIt())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormDoIt());
             ShowKojinList();
         }
         #endregion
@@ -251,17 +256,14 @@ namespace Fenroza.com.Zebra7
 
         private void buttonPyramid_Click(object sender, EventArgs e)
         {
-            using (FormPyramid frm = new FormPyramid())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormPyramid());
         }
 
         private void buttonFreeDesign_Click(object sender, EventArgs e)
         {
             using (FormFreeDesign frm = new FormFreeDesign())
             {
-                frm.KojinSql = radioButtonKensaku.Checked ? ClassKojinData.MakeSqlSelect("") : ClassKojinData.MakeSqlAll("");
+                frm.KojinSql = KojinSql();
                 frm.ShowDialog(this);
             }
         }
@@ -343,10 +345,7 @@ namespace Fenroza.com.Zebra7
 
         private void buttonCurrUser_Click(object sender, EventArgs e)
         {
-            using (FormCurrUser frm = new FormCurrUser())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormCurrUser());
         }
         #endregion
 
@@ -384,24 +383,23 @@ namespace Fenroza.com.Zebra7
 
         private void buttonCancelGuide_Click(object sender, EventArgs e)
         {
-            using (FormStoreSubscriptionCancelGuide frm = new FormStoreSubscriptionCancelGuide())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormStoreSubscriptionCancelGuide());
         }
 
         private void buttonAppraisal_Click(object sender, EventArgs e)
         {
-            using (FormAppraisal frm = new FormAppraisal())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormAppraisal());
         }
         #endregion
 
         private void ShowGuide(object sender, EventArgs e)
         {
-            using (FormGuide frm = new FormGuide())
+            ShowModal(new FormGuide());
+        }
+
+        private void ShowModal(Form frm)
+        {
+            using (frm)
             {
                 frm.ShowDialog(this);
             }
