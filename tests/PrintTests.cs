@@ -185,20 +185,25 @@ public class PrintTests
     }
 
     [Fact]
-    public void PrintingToThePdfPrinterWritesThePages()
+    public void PrintingAPageRangeToThePdfPrinterWritesThosePages()
     {
         var pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
         if (Directory.Exists(pdfDir)) foreach (var f in Directory.GetFiles(pdfDir)) File.Delete(f);
-        // Under Mono, printed text whose box lies well below its own height is dropped (libgdiplus),
-        // so the values are read from the header, which shows the record that starts the page.
-        var header = Data("header", 310, 0, 60, 400);
-        var frm = Preview(new ArrayList { header, Label("header", "ROSTER", 60) }, new[] { "0001", "0003", "0001", "0004", "0003", "0001", "0002" });
-        var doc = Ui.Get<PrintDocument>(frm, "printDocument");
-        doc.PrinterSettings.PrintRange = PrintRange.SomePages;
-        doc.PrinterSettings.FromPage = 2;
-        doc.PrinterSettings.ToPage = 2;
-        doc.PrintController = new StandardPrintController();
-        doc.Print();
+        var frm = Preview(new ArrayList { Data("data", 10, 150), Data("header", 310, 0), Label("header", "ROSTER") },
+            new[] { "0001", "0003", "0001", "0004", "0003", "0001", "0002", "0001" });
+        // 印刷：the print dialog's page range 2 to 2, then OK
+        Ui.Answer(() => frm.Controls.OfType<ToolStrip>().First().Items["buttonPrint"].PerformClick(), f =>
+        {
+            // the printing status window closes by itself
+            if (!f.GetType().FullName.Contains("CommonDialog")) return true;
+            var all = f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).ToList();
+            all.OfType<RadioButton>().First(r => r.Text == "Pa&ges").Checked = true;
+            var range = all.OfType<TextBox>().Where(t => t.Parent.Text == "Print range").ToList();
+            range[0].Text = "2";
+            range[1].Text = "2";
+            all.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            return true;
+        });
         frm.Close();
         string pdf = null;
         for (int i = 0; i < 60 && pdf == null; i++)
@@ -211,7 +216,7 @@ public class PrintTests
         var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
         var text = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
-        Assert.Equal(new[] { "ROSTER", "SUZUKI" }, text.Split(new[] { ' ', '\n', '\f' }, StringSplitOptions.RemoveEmptyEntries).Take(2));
-        Assert.DoesNotContain("SAME", text);
+        // ２ページ目：ヘッダは７人目（0002）、データは７人目と８人目
+        Assert.Equal(new[] { "ROSTER", "SUZUKI", "SUZUKI", "SAME" }, text.Split(new[] { ' ', '\n', '\f' }, StringSplitOptions.RemoveEmptyEntries));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -21,7 +22,17 @@ namespace Fenroza.com.Zebra7.Print
         {
             printDocument = new PrintDocument();
             printDocument.BeginPrint += new PrintEventHandler(this.printDocument_BeginPrint);
-            printDocument.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
+            printDocument.PrintPage += (s, e) =>
+            {
+                // Mono（libgdiplus）は、プリンタのページに Display 単位で描いた文字のうち、枠の下の方に
+                // あるものを描かない。印刷では同じ 1/100 インチを 0.72 倍のポイントで描く。
+                if (printDocument.PrintController is StandardPrintController)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    e.Graphics.ScaleTransform(0.72f, 0.72f);
+                }
+                printDocument_PrintPage(s, e);
+            };
 
             printPreviewControl = new PrintPreviewControl();
             printPreviewControl.Dock = DockStyle.Fill;
@@ -75,6 +86,8 @@ namespace Fenroza.com.Zebra7.Print
                 dlg.UseEXDialog = true;
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
+                    // プレビューが残した PrintController ではなく、プリンタへ
+                    printDocument.PrintController = new StandardPrintController();
                     printDocument.Print();
                 }
             }
