@@ -305,7 +305,11 @@ namespace Fenroza.com.Zebra7
 
         private void comboBoxKiteichiField_SelectedIndexChanged(object sender, EventArgs e)
         {
-            zComboBoxKiteichiItem.Init(zComboBoxTableKiteichi.No, ((NoName)comboBoxKiteichiField.SelectedItem).No);
+            // 表を選び直すと、項目の一覧を空にするときにも呼ばれる
+            if (comboBoxKiteichiField.SelectedItem is NoName field)
+            {
+                zComboBoxKiteichiItem.Init(zComboBoxTableKiteichi.No, field.No);
+            }
         }
 
         private void buttonKiteichi_Click(object sender, EventArgs e)
