@@ -47,11 +47,24 @@ namespace Fenroza.com.Zebra7
         }
 
         ///<summary>
-        ///全員 / 検索された人の SQL
+        ///全員 / 検索された人の個人コード（kojin_cd 順）
         ///</summary>
-        private string KojinSql()
+        private ArrayList GetKojinList()
         {
-            return radioButtonKensaku.Checked ? ClassKojinData.MakeSqlSelect("") : ClassKojinData.MakeSqlAll("");
+            string sql = radioButtonKensaku.Checked ? ClassKojinData.MakeSqlSelect("") : ClassKojinData.MakeSqlAll("");
+            ArrayList kojinList = new ArrayList();
+            using (NpgsqlCommand cmd = new NpgsqlCommand(sql + " order by kojin_cd", GlobalCon))
+            using (NpgsqlDataReader dr = cmd.ExecuteReader())
+            {
+                while (dr.Read())
+                {
+                    if (!dr.IsDBNull(0))
+                    {
+                        kojinList.Add(dr.GetString(0));
+                    }
+                }
+            }
+            return kojinList;
         }
 
         ///<summary>
@@ -121,19 +134,7 @@ namespace Fenroza.com.Zebra7
                 listViewKojin.Columns.Add(item[2].ToString(), 120);
             }
 
-            string sql = KojinSql();
-            ArrayList kojinList = new ArrayList();
-            using (NpgsqlCommand cmd = new NpgsqlCommand(sql + " order by kojin_cd", GlobalCon))
-            using (NpgsqlDataReader dr = cmd.ExecuteReader())
-            {
-                while (dr.Read())
-                {
-                    if (!dr.IsDBNull(0))
-                    {
-                        kojinList.Add(dr.GetString(0));
-                    }
-                }
-            }
+            ArrayList kojinList = GetKojinList();
             foreach (string kojin_cd in kojinList)
             {
                 ListViewItem lvi = null;
@@ -263,7 +264,7 @@ namespace Fenroza.com.Zebra7
         {
             using (FormFreeDesign frm = new FormFreeDesign())
             {
-                frm.KojinSql = KojinSql();
+                frm.KojinList = GetKojinList();
                 frm.ShowDialog(this);
             }
         }

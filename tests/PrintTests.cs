@@ -165,7 +165,7 @@ public class PrintTests
     [Fact]
     public void SelectionCommandsActOnTheSelectedItems()
     {
-        using var host = new FormFreeDesign { KojinSql = Utils.ClassKojinData.MakeSqlAll("") };
+        using var host = new FormFreeDesign { KojinList = new ArrayList() };
         host.Show();
         var data = Ui.Get<zPictureBox>(host, "zPBData");
         var a = Label("data", "A");

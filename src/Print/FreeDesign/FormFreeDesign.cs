@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Npgsql;
 using Fenroza.com.Zebra7.Print.FreePrint;
 using Fenroza.com.Zebra7.UserControls;
 
@@ -20,7 +19,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		private zPictureBox zPBFooter;
 		private ToolStripButton buttonOnePerson;
 		private PageSettings FPageSettings;
-		private string FKojinSql = "";
+		private ArrayList FKojinList = new ArrayList();
 		private readonly ArrayList FDataArray = new ArrayList();
 
 		public FormFreeDesign()
@@ -29,11 +28,11 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		}
 
 		/// <summary>
-		/// 印刷する人を選ぶ SQL（MakeSqlAll / MakeSqlSelect）。
+		/// 印刷する人の個人コード（メイン画面の全員 / 検索された人）。
 		/// </summary>
-		public string KojinSql
+		public ArrayList KojinList
 		{
-			set { FKojinSql = value; }
+			set { FKojinList = value; }
 		}
 
 		private zPictureBox Current
@@ -105,26 +104,6 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			RefreshAreas();
 		}
 
-		/// <summary>
-		/// 印刷する人の個人コード
-		/// </summary>
-		private ArrayList GetKojinList()
-		{
-			ArrayList list = new ArrayList();
-			using (NpgsqlCommand cmd = new NpgsqlCommand(FKojinSql + " order by kojin_cd", FormMain.GlobalCon))
-			using (NpgsqlDataReader dr = cmd.ExecuteReader())
-			{
-				while (dr.Read())
-				{
-					if (!dr.IsDBNull(0))
-					{
-						list.Add(dr.GetString(0));
-					}
-				}
-			}
-			return list;
-		}
-
 		private void buttonPreview_Click(object sender, EventArgs e)
 		{
 			using (FormPreviewFreePrint frm = new FormPreviewFreePrint())
@@ -134,7 +113,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				frm.FooterHeight = zPBFooter.Height;
 				frm.DataWidth = zPBData.Width;
 				frm.DataHeight = zPBData.Height;
-				frm.KojinList = GetKojinList();
+				frm.KojinList = FKojinList;
 				frm.OnePerson = buttonOnePerson.Checked;
 				frm.PageSettings = FPageSettings;
 				frm.ShowDialog(this);
