@@ -1,6 +1,6 @@
 // System.Windows.Forms.DataVisualization.Charting の代わり（Mono のものは NotImplementedException を
 // 投げ、NuGet にもないため）。FormPyramid とその Designer が使うメンバーだけ。
-// 読み込んだ点を、有効な系列ごとの縦棒として軸の題・凡例とともに描き、マウスの下の棒を探す。
+// 読み込んだ点（DBNull の点は空の点）を、有効な系列ごとの縦棒として軸の題・凡例とともに描き、マウスの下の棒を探す。
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,13 +25,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public double XValue { get; set; }
         public double[] YValues { get; set; } = new double[1];
+        /// <summary>DBNull を読み込んだ点。描かず、棒の場所もとらない。</summary>
+        public bool IsEmpty { get; set; }
     }
 
     public class DataPointCollection : List<DataPoint>
     {
         internal Action Changed = () => { };
 
-        /// <summary>X と Y の値を、データソース（同じ DataReader でもよい）の列から読み込む。</summary>
+        /// <summary>X と Y の値を、データソース（同じ DataReader でもよい）の列から読み込む。DBNull の点は空の点になる。</summary>
         public void DataBindXY(IEnumerable xValue, string xField, IEnumerable yValue, string yField)
         {
             Clear();
@@ -40,7 +42,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 IDataRecord y = x;
                 if (ys != null) { ys.MoveNext(); y = (IDataRecord)ys.Current; }
-                Add(new DataPoint { XValue = Convert.ToDouble(x[xField]), YValues = new[] { Convert.ToDouble(y[yField]) } });
+                if (x[xField] is DBNull || y[yField] is DBNull) Add(new DataPoint { IsEmpty = true });
+                else Add(new DataPoint { XValue = Convert.ToDouble(x[xField]), YValues = new[] { Convert.ToDouble(y[yField]) } });
             }
             Changed();
         }
@@ -114,7 +117,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             var plot = new RectangleF(50, 10, Width - 150, Height - 60);
             if (plot.Width <= 0 || plot.Height <= 0) return;
 
-            var points = shown.SelectMany(s => s.Points).ToList();
+            var points = shown.SelectMany(s => s.Points).Where(p => !p.IsEmpty).ToList();
             double minX = points.Count > 0 ? points.Min(p => p.XValue) : 0;
             double maxX = points.Count > 0 ? points.Max(p => p.XValue) : 1;
             double maxY = points.Count > 0 ? Math.Max(1, points.Max(p => p.YValues[0])) : 1;
@@ -127,6 +130,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 for (int j = 0; j < shown[i].Points.Count; j++)
                 {
                     var p = shown[i].Points[j];
+                    if (p.IsEmpty) continue;
                     float h = (float)(p.YValues[0] / maxY * plot.Height);
                     var rect = new RectangleF(plot.Left + (float)(p.XValue - minX) * slot + i * barWidth, plot.Bottom - h, barWidth, h);
                     g.FillRectangle(brush, rect);

@@ -22,12 +22,12 @@ public class PyramidTests : IDisposable
     Chart Chart => Ui.Get<Chart>(frm, "chart1");
 
     string Counts(string series) =>
-        string.Join(" ", Chart.Series[series].Points.Select(p => p.XValue + ":" + p.YValues[0]));
+        string.Join(" ", Chart.Series[series].Points.Where(p => !p.IsEmpty).Select(p => p.XValue + ":" + p.YValues[0]));
 
     void Choose(int index) => Ui.Get<ComboBox>(frm, "comboBoxSelect").SelectedIndex = index;
 
-    [Fact]
-    public void MainWindowOpensTheChartOfAges()
+    /// <summary>Opens 分布グラフ from the main window and checks the chart while it is open.</summary>
+    void OpenFromMainWindow(Action check)
     {
         var main = new FormMain();
         main.Show();
@@ -35,13 +35,32 @@ public class PyramidTests : IDisposable
         {
             if (f is not FormPyramid p) return false;
             frm = p;
-            Assert.Equal("26:1 39:1 50:2", Counts("合計"));
+            check();
             p.Close();
             return true;
         });
         main.Close();
         Assert.NotNull(frm);
         frm = null;
+    }
+
+    [Fact]
+    public void MainWindowOpensTheChartOfAges() =>
+        OpenFromMainWindow(() => Assert.Equal("26:1 39:1 50:2", Counts("合計")));
+
+    [Fact]
+    public void APersonWithoutABirthdayIsAnEmptyPointThatIsNotDrawn()
+    {
+        TestDb.Exec("update kmaster set birthday = null where kojin_cd = '0002'");
+        OpenFromMainWindow(() =>
+        {
+            Assert.Equal("26:1 50:2", Counts("合計"));
+            Assert.Single(Chart.Series["合計"].Points, p => p.IsEmpty);
+            Chart.Refresh();
+            int y = Chart.Height - 52;
+            var hit = Enumerable.Range(0, Chart.Width).Select(x => Chart.HitTest(x, y)).Where(h => h.Series?.Name == "合計");
+            Assert.Equal(new[] { 26.0, 50.0 }, hit.Select(h => ((DataPoint)h.Object).XValue).Distinct());
+        });
     }
 
     [Fact]
