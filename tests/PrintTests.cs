@@ -185,13 +185,13 @@ public class PrintTests
     }
 
     [Fact]
-    public void PrintingAPageRangeToThePdfPrinterWritesThosePages()
+    public void PrintingAPageRangeToThePdfPrinterWritesThosePagesAtOneSize()
     {
         var pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
         if (Directory.Exists(pdfDir)) foreach (var f in Directory.GetFiles(pdfDir)) File.Delete(f);
         var frm = Preview(new ArrayList { Data("data", 10, 150), Data("header", 310, 0), Label("header", "ROSTER") },
-            new[] { "0001", "0003", "0001", "0004", "0003", "0001", "0002", "0001" });
-        // 印刷：the print dialog's page range 2 to 2, then OK
+            new[] { "0001", "0003", "0001", "0004", "0003", "0001", "0002", "0001", "0003", "0001", "0003", "0001", "0002", "0001" });
+        // 印刷：the print dialog's page range 2 to 3, then OK
         Ui.Answer(() => frm.Controls.OfType<ToolStrip>().First().Items["buttonPrint"].PerformClick(), f =>
         {
             // the printing status window closes by itself
@@ -200,7 +200,7 @@ public class PrintTests
             all.OfType<RadioButton>().First(r => r.Text == "Pa&ges").Checked = true;
             var range = all.OfType<TextBox>().Where(t => t.Parent.Text == "Print range").ToList();
             range[0].Text = "2";
-            range[1].Text = "2";
+            range[1].Text = "3";
             all.OfType<Button>().First(b => b.Text == "OK").PerformClick();
             return true;
         });
@@ -213,10 +213,20 @@ public class PrintTests
         }
         Assert.NotNull(pdf);
         Thread.Sleep(1000);
-        var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-        var text = p.StandardOutput.ReadToEnd();
+        var p = Process.Start(new ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+        var html = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
-        // ２ページ目：ヘッダは７人目（0002）、データは７人目と８人目
-        Assert.Equal(new[] { "ROSTER", "SUZUKI", "SUZUKI", "SAME" }, text.Split(new[] { ' ', '\n', '\f' }, StringSplitOptions.RemoveEmptyEntries));
+        // each page's words with their boxes, rounded to a tenth of a point
+        var pages = html.Split(new[] { "<page " }, StringSplitOptions.None).Skip(1).Select(page =>
+            System.Text.RegularExpressions.Regex.Matches(page, "<word xMin=\"([^\"]*)\" yMin=\"([^\"]*)\" xMax=\"([^\"]*)\" yMax=\"([^\"]*)\">([^<]*)</word>")
+                .Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => m.Groups[5].Value + string.Concat(Enumerable.Range(1, 4).Select(g => " " + Math.Round(double.Parse(m.Groups[g].Value, System.Globalization.CultureInfo.InvariantCulture), 1))))
+                .ToList()).ToList();
+        // ２ページ目：ヘッダは７人目（0002）、データは７人目から１２人目。３ページ目：ヘッダは１３人目、データは１３人目と１４人目
+        Assert.Equal(2, pages.Count);
+        Assert.Equal(new[] { "ROSTER", "SAME", "SAME", "SAME", "SAME", "SAME", "SUZUKI", "SUZUKI" }, pages[0].Select(w => w.Split(' ')[0]).OrderBy(w => w));
+        Assert.Equal(new[] { "ROSTER", "SAME", "SUZUKI", "SUZUKI" }, pages[1].Select(w => w.Split(' ')[0]).OrderBy(w => w));
+        // the third page is drawn at the second's size: its words stand where the same words stand on page 2
+        Assert.Subset(new HashSet<string>(pages[0]), new HashSet<string>(pages[1]));
     }
 }

@@ -26,9 +26,11 @@ namespace Fenroza.com.Zebra7.Print
             {
                 // Mono（libgdiplus）は、プリンタのページに Display 単位で描いた文字のうち、枠の下の方に
                 // あるものを描かない。印刷では同じ 1/100 インチを 0.72 倍のポイントで描く。
+                // Mono はどのページにも同じ Graphics を渡すので、前のページの倍率を消してから掛ける。
                 if (printDocument.PrintController is StandardPrintController)
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Point;
+                    e.Graphics.ResetTransform();
                     e.Graphics.ScaleTransform(0.72f, 0.72f);
                 }
                 printDocument_PrintPage(s, e);
