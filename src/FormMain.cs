@@ -415,6 +415,12 @@ namespace Fenroza.com.Zebra7
             //ログの自動削除
             ClassLog.DeleteAuto(GlobalCon);
 
+            //管理者タブはレベル１（管理者）だけ
+            if (Program.User_level != 1)
+            {
+                tabControl1.TabPages.Remove(tabControl1.TabPages["TPKanrisya"]);
+            }
+
             dateTimePickerKijyunbi.Value = GetKijyunbi();
             checkBoxIncludeRetired.Checked = Settings.Default.IncludeRetired;
             checkBoxIncludeNotEnter.Checked = Settings.Default.IncludeNotEnter;
@@ -472,8 +478,8 @@ namespace Fenroza.com.Zebra7
 
             // 個人データ管理
             Panel panelKojinTop = new Panel { Dock = DockStyle.Top, Height = 40 };
-            radioButtonAll = new RadioButton { Name = "radioButtonAll", Text = "全員", Checked = true, AutoSize = true, Location = new System.Drawing.Point(10, 10) };
-            radioButtonKensaku = new RadioButton { Name = "radioButtonKensaku", Text = "検索された人", AutoSize = true, Location = new System.Drawing.Point(80, 10) };
+            radioButtonAll = new RadioButton { Name = "radioButtonAll", Text = "全員", Checked = true, Location = new System.Drawing.Point(10, 10), Size = new System.Drawing.Size(65, 24) };
+            radioButtonKensaku = new RadioButton { Name = "radioButtonKensaku", Text = "検索された人", Location = new System.Drawing.Point(80, 10), Size = new System.Drawing.Size(140, 24) };
             radioButtonAll.CheckedChanged += radioButtonTarget_CheckedChanged;
             radioButtonKensaku.CheckedChanged += radioButtonTarget_CheckedChanged;
             Label labelKijyunbi = new Label { Text = "基準日", AutoSize = true, Location = new System.Drawing.Point(230, 12) };

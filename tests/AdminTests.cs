@@ -35,6 +35,20 @@ public class AdminTests : IDisposable
     }
 
     [Fact]
+    public void OnlyTheAdministratorGetsTheAdminTab()
+    {
+        static List<string> Tabs(FormMain f) => Ui.Get<TabControl>(f, "tabControl1").TabPages.Cast<TabPage>().Select(t => t.Text).ToList();
+        Assert.Contains("管理者", Tabs(main));
+
+        Program.User_id = "user3";
+        using var other = new FormMain();
+        other.Show();
+        Assert.Equal(new[] { "個人データ管理", "検索", "分析", "印刷", "ライセンス" }, Tabs(other));
+        Assert.Empty(other.Controls.Find("buttonInfoTableField", true));
+        other.Close();
+    }
+
+    [Fact]
     public void RenamedTablesAndFieldsShowInTheDataScreens()
     {
         Open("buttonInfoTableField_Click", Ui.OkTo(f =>
