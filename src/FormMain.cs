@@ -159,12 +159,7 @@ namespace Fenroza.com.Zebra7
 
         private void OpenKojinDataMente(string kojin_cd)
         {
-            using (FormKojinDataMente frm = new FormKojinDataMente())
-            {
-                frm.Kojin_cd = kojin_cd;
-                frm.Target = Target;
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormKojinDataMente { Kojin_cd = kojin_cd, Target = Target });
             ShowKojinList();
         }
 
@@ -229,11 +224,7 @@ namespace Fenroza.com.Zebra7
                 MessageBox.Show("計算項目を選択してください");
                 return;
             }
-            using (FormKeisanDetail frm = new FormKeisanDetail())
-            {
-                frm.Field_no = comboBoxKeisanField.No;
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormKeisanDetail { Field_no = comboBoxKeisanField.No });
             comboBoxKeisanField.Fill(22);
         }
 
@@ -247,11 +238,7 @@ namespace Fenroza.com.Zebra7
         #region 検索・分析・印刷
         private void buttonSql_Click(object sender, EventArgs e)
         {
-            using (FormSql frm = new FormSql())
-            {
-                frm.Sql = "select kojin_cd, sei, mei from kmaster order by kojin_cd";
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormSql { Sql = "select kojin_cd, sei, mei from kmaster order by kojin_cd" });
             ShowKojinList();
         }
 
@@ -262,21 +249,14 @@ namespace Fenroza.com.Zebra7
 
         private void buttonFreeDesign_Click(object sender, EventArgs e)
         {
-            using (FormFreeDesign frm = new FormFreeDesign())
-            {
-                frm.KojinList = GetKojinList();
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormFreeDesign { KojinList = GetKojinList() });
         }
         #endregion
 
         #region 管理者
         private void buttonInfoTableField_Click(object sender, EventArgs e)
         {
-            using (FormInfoTableField frm = new FormInfoTableField())
-            {
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormInfoTableField());
             Program.GetMeisyou();
             ShowKojinList();
         }
@@ -341,11 +321,7 @@ namespace Fenroza.com.Zebra7
                 MessageBox.Show("表を選択してください");
                 return;
             }
-            using (FormTableLevelDetail frm = new FormTableLevelDetail())
-            {
-                frm.Table_no = zComboBoxTableLevel.No;
-                frm.ShowDialog(this);
-            }
+            ShowModal(new FormTableLevelDetail { Table_no = zComboBoxTableLevel.No });
         }
 
         private void buttonCurrUser_Click(object sender, EventArgs e)
