@@ -126,6 +126,40 @@ public class KojinDataMenteTests : IDisposable
     }
 
     [Fact]
+    public void TheMasterButtonsActOnTheDisplayedPerson()
+    {
+        Open("0001");
+        var code = F<TextBox>("textBoxKojinCd");
+        // a code typed into the box without Enter only searches
+        code.Text = "0002";
+        Click("buttonChange_Click");
+        Assert.Equal("0001", code.Text);
+        F<zTextBox>("ZTBMei").Value = "次郎";
+        Click("buttonKMasterCancel_Click");
+        Assert.Equal("太郎", F<zTextBox>("ZTBMei").Text);
+
+        // a table that cannot be deleted from undoes every delete
+        TestDb.Exec("insert into info_table (table_no, name_j, name_e, use, is_master) values (99, '無し', 'knone', false, false)");
+        code.Text = "0002";
+        Assert.ThrowsAny<Exception>(() => Ui.Answer(() => Click("buttonDelete_Click"), Ui.OkTo()));
+        Assert.Equal(new[] { "0001", "0002", "0003", "0004" }, TestDb.Column("select kojin_cd from kmaster order by 1"));
+
+        TestDb.Exec("delete from info_table where table_no = 99");
+        code.Text = "0002";
+        Ui.Answer(() => Click("buttonDelete_Click"), Ui.OkTo());
+        Assert.Equal(new[] { "0002", "0003", "0004" }, TestDb.Column("select kojin_cd from kmaster order by 1"));
+    }
+
+    [Fact]
+    public void NextOnAnEmptyListLeavesTheNextListAtItsFirstPerson()
+    {
+        Open("", "selected");
+        Click("buttonNext_Click");
+        F<RadioButton>("RBAll").Checked = true;
+        Assert.Equal("0001", F<TextBox>("textBoxKojinCd").Text);
+    }
+
+    [Fact]
     public void DetailRowsAreAddedChangedReorderedAndDeleted()
     {
         Open("0002");
@@ -188,6 +222,12 @@ public class KojinDataMenteTests : IDisposable
             combos[2].SelectedIndex = combos[2].FindStringExact("営業一課");
         });
         Assert.Equal("1|2|4", TestDb.Column("select haizoku1 || '|' || haizoku2 || '|' || haizoku3 from khaizoku where kojin_cd = '0002'").Single());
+
+        // a name field whose name table is still empty is left out of the row
+        TestDb.Exec("delete from meisyou_master where table_no = 7");
+        SelectTab("TPKmenkyo");
+        Detail("buttonAdd_Click", d => Ui.ByTag<zTextBox>(d, "bangou").Value = "123");
+        Assert.Equal("123|", TestDb.Column("select bangou || '|' || coalesce(menkyo::text, '') from kmenkyo where kojin_cd = '0002'").Single());
     }
 
     [Fact]

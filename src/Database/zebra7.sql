@@ -245,8 +245,8 @@ insert into keisanshiki (field_no, data_type, koumokumei, shiki, doit) values
   (6, 'text', '計算4', '', true), (7, 'text', '計算5', '', true);
 
 insert into user_main (user_id, passwd, level, shimei) values
-  ('admin', '9218EC35959EB04CFC6B4C79EE9710', 1, '管理者'),
-  ('user3', '92877AF70A45FD6A2ED7FE81E1236B', 3, '一般利用者');
+  ('admin', '9218EC35959EB04CFC6B4C79EE97106B', 1, '管理者'),
+  ('user3', '92877AF70A45FD6A2ED7FE81E1236B78', 3, '一般利用者');
 
 insert into kmaster (kojin_cd, sei, mei, ksei, kmei, sex, birthday, joindate, quitdate, syain_kubun, join_kubun) values
   ('0001', '山田', '太郎', 'ヤマダ', 'タロウ', 1, '1980-03-15', '2005-04-01', null, 1, 1),

@@ -420,7 +420,7 @@ namespace Fenroza.com.Zebra7.Utils
                         order = " order by user_order, " + order_column + " limit 1 ";
                         break;
                     case "last":
-                        order = " order by user_order, " + order_column + " desc limit 1 ";
+                        order = " order by user_order desc, " + order_column + " desc limit 1 ";
                         break;
                 }
             }
@@ -744,12 +744,10 @@ namespace Fenroza.com.Zebra7.Utils
         /// <param name="kojin_cd">個人コード</param>
         public static void DoDeleteAll(string kojin_cd)
         {
-            // These begin, rollback and end commands are created but never executed, so each
-            // delete below runs in its own autocommit.
-            new NpgsqlCommand("begin", FormMain.GlobalCon);
-
-            // The photo is removed first, while kmaster still holds its OID.
+            // The photo is removed first, while kmaster still holds its OID. Its unlink runs in a
+            // transaction of its own, so the table deletes below begin after it.
             DeleteImageData(kojin_cd);
+            NpgsqlTransaction tran = FormMain.GlobalCon.BeginTransaction();
 
             NpgsqlDataAdapter da = new NpgsqlDataAdapter("select name_e from info_table", FormMain.GlobalCon);
             DataSet ds = new DataSet();
@@ -757,8 +755,8 @@ namespace Fenroza.com.Zebra7.Utils
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                // A failing table, for example a name_e with no real table behind it, is skipped
-                // and the loop goes on with the others.
+                // A failing table, for example a name_e with no real table behind it, rolls back
+                // every delete, and the error goes on to the caller.
                 try
                 {
                     NpgsqlCommand cmd = new NpgsqlCommand("delete from " + GetText(dr["name_e"]) + " where kojin_cd = :kojin_cd", FormMain.GlobalCon);
@@ -768,11 +766,12 @@ namespace Fenroza.com.Zebra7.Utils
                 }
                 catch
                 {
-                    new NpgsqlCommand("rollback", FormMain.GlobalCon);
+                    tran.Rollback();
+                    throw;
                 }
             }
 
-            new NpgsqlCommand("end", FormMain.GlobalCon);
+            tran.Commit();
         }
 
         /// <summary>
@@ -864,9 +863,8 @@ namespace Fenroza.com.Zebra7.Utils
             // fails only on non-empty input.
             if (str != "")
             {
-                // The length check comes after the parse, so inputs such as "-12345678901" or
-                // "+12345678901" pass both checks. Full-width digits fail the parse.
-                if (!long.TryParse(str, out canConvert))
+                // Only the digits 0-9 pass the parse: a sign, spaces and full-width digits fail.
+                if (!long.TryParse(str, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out canConvert))
                 {
                     return "マイナンバーが数値ではありません";
                 }

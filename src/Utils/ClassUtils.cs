@@ -101,8 +101,9 @@ namespace Fenroza.com.Zebra7.Utils
                 {
                     dtm = ((DateOnly)obj).ToDateTime(TimeOnly.MinValue);
                 }
-                else
+                else if (obj != null)
                 {
+                    // Convert.ToDateTime gives DateTime.MinValue for null instead of throwing.
                     dtm = Convert.ToDateTime(obj);
                 }
 
@@ -203,7 +204,7 @@ namespace Fenroza.com.Zebra7.Utils
                 {
                     if (is_money)
                     {
-                        rv = "\0";
+                        rv = 0m.ToString("c");
                     }
                     else
                     {
@@ -337,7 +338,7 @@ namespace Fenroza.com.Zebra7.Utils
             float rv = fontsize;
             for (float i = fontsize; i > 0; i--)
             {
-                Font f = new Font(fontname, i);
+                using Font f = new Font(fontname, i);
                 SizeF size = e.Graphics.MeasureString(draw_string, f);
                 if (size.Width < width) {
                     rv = i;
@@ -471,7 +472,7 @@ namespace Fenroza.com.Zebra7.Utils
         {
             int i;
             StringBuilder sOutput = new StringBuilder(arrInput.Length);
-            for (i = 0; i < arrInput.Length - 1; i++)
+            for (i = 0; i < arrInput.Length; i++)
             {
                 sOutput.Append(arrInput[i].ToString("X2"));
             }

@@ -99,8 +99,8 @@ namespace Fenroza.com.Zebra7.Utils
 
         /// <summary>
         /// Evaluates postfix tokens. Any token that is not a decimal is taken as an operator, and
-        /// the second value popped is the left operand. Division by zero throws
-        /// DivideByZeroException.
+        /// the second value popped is the left operand; a token that is none of + - * / throws its
+        /// conversion error. Division by zero throws DivideByZeroException.
         /// </summary>
         public static decimal CalcRPN(ArrayList al)
         {
@@ -134,6 +134,10 @@ namespace Fenroza.com.Zebra7.Utils
                     else if (al[i].ToString() == "+")
                     {
                         target = dec_1 + dec_2;
+                    }
+                    else
+                    {
+                        throw;
                     }
                     st.Add(target);
                 }

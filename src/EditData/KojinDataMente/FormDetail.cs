@@ -225,8 +225,7 @@ public partial class FormDetail : Form
                 if (row["sansyou_table"].ToString() == "meisyou_master")
                 {
                     // A meisyou_master field with no name entries gets a label but no input
-                    // control, and so no parameter at save time, although its column is still in
-                    // the SQL lists.
+                    // control, and so it is also left out of the SQL lists below.
                     if (arrayList.IndexOf(row["field_no"]) > -1)
                     {
                         zComboBox zComboBox = new zComboBox();
@@ -344,7 +343,7 @@ public partial class FormDetail : Form
                 // The four family age fields are computed on screen and never stored, so they are
                 // left out of the insert and update column lists; the save loop skips the same
                 // fields, keeping the SQL placeholders and parameters matched.
-                if (!IsFamilyDerivedField(text2))
+                if (!IsFamilyDerivedField(text2) && !(row["sansyou_table"].ToString() == "meisyou_master" && arrayList.IndexOf(row["field_no"]) < 0))
                 {
                     // Each piece starts with a comma; the save step strips the first character
                     // with Substring(1), which throws when no field was added.

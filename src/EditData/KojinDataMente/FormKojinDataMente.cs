@@ -1092,6 +1092,12 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
         }
         #endregion
 
+        /// <summary>
+        /// The code of the displayed person. The code box can be typed into for a search, so it is
+        /// read from the list instead.
+        /// </summary>
+        private string DisplayedKojinCd => FKojinList != null && FKojinList.Count > 0 ? ((Hashtable)FKojinList[FCurrPos])["kojin_cd"].ToString() : "";
+
         #region 個人コードでSEEK
         /// <summary>
         /// FCurrPos moves only when the code is found. Otherwise the current person is reloaded
@@ -1286,10 +1292,14 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
         {
             FCurrPos = FCurrPos + 1;
             // Past the end, the position stays on the last person. With an empty list it becomes
-            // -1, and GetData returns before using it.
+            // 0, as in GetKojinList, so that a later list with rows starts at its first person.
             if (FCurrPos >= FKojinList.Count)
             {
                 FCurrPos = FKojinList.Count - 1;
+                if (FCurrPos < 0)
+                {
+                    FCurrPos = 0;
+                }
             }
             GetData();
         }
@@ -1348,8 +1358,8 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                 {
                     // This deletes all data for the person, then reloads the list so that the
                     // position is clamped to the new count.
-                    ClassKojinData.DoDeleteAll(textBoxKojinCd.Text);
-                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), "KMaster : Delete at " + textBoxKojinCd.Text);
+                    ClassKojinData.DoDeleteAll(DisplayedKojinCd);
+                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), "KMaster : Delete at " + DisplayedKojinCd);
                     GetKojinList();
                     GetData();
                 }
@@ -1366,9 +1376,9 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                 {
                     // The eda taken from the first column of the selected row identifies the
                     // detail record.
-                    ClassKojinData.DoDelete(textBoxKojinCd.Text, Convert.ToInt32(tabControl1.SelectedTab.Tag), Convert.ToInt32(myListView.SelectedItems[0].SubItems[0].Text));
+                    ClassKojinData.DoDelete(DisplayedKojinCd, Convert.ToInt32(tabControl1.SelectedTab.Tag), Convert.ToInt32(myListView.SelectedItems[0].SubItems[0].Text));
                     GetData();
-                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), ClassKojinData.GetTableNameE(int.Parse(tabControl1.SelectedTab.Tag.ToString())) + " : Delete at " + textBoxKojinCd.Text);
+                    ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), ClassKojinData.GetTableNameE(int.Parse(tabControl1.SelectedTab.Tag.ToString())) + " : Delete at " + DisplayedKojinCd);
                 }
             }
             else
@@ -1415,7 +1425,7 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                 {
                     EditKojinData.Table_no = Convert.ToInt32(tabControl1.SelectedTab.Tag);
                     EditKojinData.Mode = "add";
-                    EditKojinData.Kojin_cd = this.textBoxKojinCd.Text;
+                    EditKojinData.Kojin_cd = DisplayedKojinCd;
                     EditKojinData.ShowDialog();
                     CurrMode("browse");
                 }
@@ -1631,6 +1641,8 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
         private void buttonKMasterCancel_Click(object sender, EventArgs e)
         {
             CurrMode("browse");
+            // 編集前の表示に戻す
+            GetData();
         }
 
         /// <summary>
@@ -1753,6 +1765,9 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
 
             if (tabControl1.SelectedTab == TPKMaster)
             {
+                // The code box may hold a code typed for a search, so the displayed person is
+                // reloaded before it is edited.
+                GetData();
                 CurrMode("change");
             }
             else
@@ -1766,7 +1781,7 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                         EditKojinData.Table_no = Convert.ToInt32(tabControl1.SelectedTab.Tag);
                         EditKojinData.Mode = "change";
 
-                        EditKojinData.Kojin_cd = this.textBoxKojinCd.Text;
+                        EditKojinData.Kojin_cd = DisplayedKojinCd;
                         EditKojinData.Eda = Convert.ToInt32(myListView.SelectedItems[0].SubItems[0].Text);
 
                         EditKojinData.ShowDialog();
