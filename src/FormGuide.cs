@@ -30,7 +30,7 @@ namespace Fenroza.com.Zebra7
         private void CheckDatas()
         {
             // One command serves both counts; only CommandText is changed for the second query.
-            NpgsqlCommand cmd = new NpgsqlCommand("select count(*) from haizoku_master", FormMain.GlobalCon);
+            using NpgsqlCommand cmd = new NpgsqlCommand("select count(*) from haizoku_master", FormMain.GlobalCon);
             int intCnt = Convert.ToInt32(cmd.ExecuteScalar());
 
             // A green mark shows when at least one row exists. When the table is empty, the mark

@@ -60,6 +60,9 @@ public class AdminTests : IDisposable
                     Ui.Click(Ui.Get<Button>(t, "button2"));
                     Assert.Empty(Ui.Get<ListView>(t, "LVField").Items);
                     Select(Ui.Get<ListView>(t, "LVTable"), "2");
+                    Ui.Get<ListView>(t, "LVTable").SelectedItems[0].Selected = false;
+                    Assert.Empty(Ui.Get<ListView>(t, "LVField").Items);
+                    Select(Ui.Get<ListView>(t, "LVTable"), "2");
                     Select(Ui.Get<ListView>(t, "LVField"), "5");
                     Ui.Click(Ui.Get<Button>(t, "button3"));
                     t.Close();

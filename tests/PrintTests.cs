@@ -159,6 +159,22 @@ public class PrintTests
         Assert.Equal(3, pages.Length);
         Assert.Equal(Cell(pages[1], 0, 0), Cell(pages[1], 1, 2));
         Assert.NotEqual(Cell(pages[0], 0, 0), Cell(pages[1], 0, 0));
+        // ２ページ目だけ：２人目
+        Assert.Equal(Cell(pages[1], 0, 0), Cell(Pages(frm, 2, 2).Single(), 0, 0));
+        frm.Close();
+    }
+
+    [Fact]
+    public void ALastHistoryCellShowsTheRowLastInOrder()
+    {
+        TestDb.Exec("insert into kaddr (kojin_cd, eda, addr1, user_order) values ('0001', 1, 'SAME', 2), ('0001', 2, 'SUZUKI', 1), ('0002', 1, 'SAME', 1)");
+        var cell = Data("data", 10, 10);
+        cell.Table_no = 2;
+        cell.Field_no = 5;
+        cell.Rireki = "last";
+        var frm = Preview(new ArrayList { cell }, new[] { "0001", "0002" });
+        var page = Pages(frm)[0];
+        Assert.Equal(Cell(page, 0, 0), Cell(page, 1, 0));
         frm.Close();
     }
 
@@ -181,6 +197,44 @@ public class PrintTests
         Assert.Equal("BAC", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
         Command("buttonDelete");
         Assert.Equal("AC", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
+        data.DataArray.Insert(1, b);
+        c.Selected = true;
+        Command("buttonBack");
+        Assert.Equal("BCA", string.Concat(data.DataArray.Cast<zDataRow>().Select(r => r.DataString)));
+        host.Close();
+    }
+
+    [Fact]
+    public void TheMouseMovesOnlyShownItemsAndTheLayoutIsSavedToXml()
+    {
+        using var host = new FormFreeDesign { KojinList = new ArrayList() };
+        host.Show();
+        var data = Ui.Get<zPictureBox>(host, "zPBData");
+        var header = Label("header", "H");
+        var line = new zDataRow
+        {
+            DataType = zDataRow.zPrintDataType.Line, Draw_area = "data", LineType = "Solid", LineWidth = 1, DataColor = Color.Black,
+            DataPoint1 = new PointF(10, 50), DataPoint2 = new PointF(110, 50), Selected = true,
+        };
+        data.DataArray.AddRange(new[] { header, line });
+        data.DataArrayChanged = false;
+        void Mouse(string name, int x, int y) => Ui.Call(data, name, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+
+        // dragging the selected line by (10, 20) moves both its ends
+        Mouse("OnMouseDown", 60, 50);
+        Mouse("OnMouseUp", 70, 70);
+        Assert.Equal(new[] { new PointF(20, 70), new PointF(120, 70) }, new[] { line.DataPoint1, line.DataPoint2 });
+        Assert.True(data.DataArrayChanged);
+        // the header's label is not on the data area, so a click there does not reach it
+        Mouse("OnMouseDown", 5, 5);
+        Mouse("OnMouseUp", 5, 5);
+        Assert.False(header.Selected);
+
+        var xml = Path.Combine(Path.GetTempPath(), "zebra7-layout.xml");
+        data.SaveXML(xml);
+        var saved = File.ReadAllText(xml);
+        Assert.Contains("<DataString>H</DataString>", saved);
+        Assert.Contains("<DataFont>DejaVu Sans, 14pt</DataFont>", saved);
         host.Close();
     }
 

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
 using Fenroza.com.Zebra7.Analyze;
 using Fenroza.com.Zebra7.Properties;
@@ -121,5 +122,14 @@ public class PyramidTests : IDisposable
         Assert.Equal("女性", Chart.HitTest(x, y).Series.Name);
         Ui.Call(frm, "chart1_MouseDown", Chart, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         Assert.Equal("女性：26歳,1人", Ui.Get<ToolTip>(frm, "toolTip1").GetToolTip(Chart));
+    }
+
+    [Fact]
+    public void ABarGraphIsClearedBySettingNoData()
+    {
+        using var graph = new UserControls.zBarGraph { Size = new Size(200, 100), DataArray = new System.Collections.ArrayList { 3f, 5f } };
+        graph.DataArray = null;
+        using var bitmap = new Bitmap(200, 100);
+        graph.DrawToBitmap(bitmap, new Rectangle(0, 0, 200, 100));
     }
 }

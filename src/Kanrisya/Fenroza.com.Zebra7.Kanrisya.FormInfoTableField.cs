@@ -147,6 +147,11 @@ public class FormInfoTableField : Form
             var tblNo = int.Parse(this.LVTable.SelectedItems[0].SubItems[0].Text);
             GetField(tblNo);
         }
+        else
+        {
+            // 表の選択が外れたら、項目の一覧も空にする
+            this.LVField.Items.Clear();
+        }
     }
 
     // 表情報の設定ウインドウを開く(表を選択している場合)

@@ -111,7 +111,7 @@ public class FormKiteichiDetail : Form
         cmd.Parameters["field_no"].Value = this.FField_no;
         cmd.Parameters["item_no"].Value = this.FItem_no;
         // 実行&表示
-        this.textBoxItemName.Text = cmd.ExecuteScalar().ToString();
+        this.textBoxItemName.Text = Convert.ToString(cmd.ExecuteScalar());
     }
     /// <summary>
     /// 次の規定値番号を取得する
@@ -153,9 +153,8 @@ public class FormKiteichiDetail : Form
             GetData();
         } else if (this.FMode == "add")
         {
-            // In add mode the number is fixed when the dialog opens and is used later by the
-            // insert, so another entry saved for the same field in between can take the same
-            // number.
+            // In add mode the number shown here is taken again by the insert, in case another
+            // entry was saved for the same field in between.
             FItem_no = GetNextItemNo();
             this.textBoxItemNo.Text = FItem_no.ToString();
             this.buttonOk.Text = "追加";
@@ -178,6 +177,7 @@ public class FormKiteichiDetail : Form
 
         if (this.FMode == "add")
         {
+            FItem_no = GetNextItemNo();
             cmd = new NpgsqlCommand("insert into meisyou_master (table_no, field_no, item_no, item_name) values (:table_no, :field_no, :item_no, :item_name)", GlobalCon);
             cmd.Parameters.Add(new NpgsqlParameter("item_name", NpgsqlDbType.Text));
             // The name goes through ClassUtils.Sanitize before it is stored, but the blank check

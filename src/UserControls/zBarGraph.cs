@@ -124,7 +124,11 @@ namespace Fenroza.com.Zebra7.UserControls
         private void CalcSize()
         {
             PointF max = new PointF(0, 0);
-            // The list must hold boxed floats, and it must not be null.
+            // The list must hold boxed floats. Without a list there is nothing to scale.
+            if (FDataArray == null)
+            {
+                return;
+            }
             foreach (float fl in FDataArray)
             {
                 max.Y = ((max.Y > fl) ? max.Y : fl);
@@ -169,7 +173,7 @@ namespace Fenroza.com.Zebra7.UserControls
 
         private void DrawAxis(Graphics gg)
         {
-            Pen p = new Pen(Color.Black);
+            using Pen p = new Pen(Color.Black);
             if ((FXaxis == "R" && FYaxis == "B") || (FXaxis == "B" && FYaxis == "R"))
             {
                 gg.DrawLine(p, origin, new PointF(this.Width, origin.Y));
@@ -265,7 +269,7 @@ namespace Fenroza.com.Zebra7.UserControls
                     y1 += (FStep.Y * (i + 1));
                 }
 
-                Pen p = new Pen(Color.Red);
+                using Pen p = new Pen(Color.Red);
                 p.Width = FBarWidth;
                 gg.DrawLine(p, x0, y0, x1, y1);
 
@@ -286,10 +290,10 @@ namespace Fenroza.com.Zebra7.UserControls
         /// </summary>
         private void DrawValue(Graphics gg, string atai, float x0, float y0, float x1, float y1)
         {
-            Font f = new Font("ＭＳ ゴシック", 9);
+            using Font f = new Font("ＭＳ ゴシック", 9);
             SizeF s = gg.MeasureString(atai, f);
 
-            SolidBrush brush = new SolidBrush(Color.Black);
+            using SolidBrush brush = new SolidBrush(Color.Black);
 
             float x, y;
             x = x1;

@@ -105,15 +105,32 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			get{return FDataRect;}
 			set{FDataRect=value;}
 		}
+		[System.Xml.Serialization.XmlIgnore]
 		public Font DataFont
 		{
 			get{return FDataFont;}
 			set{FDataFont=value;}
 		}
+		[System.Xml.Serialization.XmlIgnore]
 		public Color DataColor
 		{
 			get{return FDataColor;}
 			set{FDataColor=value;}
+		}
+		/// <summary>
+		/// DataFont and DataColor as text for the XML file, which cannot hold a Font or a Color.
+		/// </summary>
+		[System.Xml.Serialization.XmlElement("DataFont")]
+		public string DataFontText
+		{
+			get{return FDataFont == null ? null : new FontConverter().ConvertToInvariantString(FDataFont);}
+			set{FDataFont = value == null ? null : (Font)new FontConverter().ConvertFromInvariantString(value);}
+		}
+		[System.Xml.Serialization.XmlElement("DataColor")]
+		public string DataColorText
+		{
+			get{return ColorTranslator.ToHtml(FDataColor);}
+			set{FDataColor = ColorTranslator.FromHtml(value);}
 		}
 		public int LineWidth
 		{

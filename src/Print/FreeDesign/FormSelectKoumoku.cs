@@ -157,7 +157,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 
             if (checkBoxKeta.Checked == true)
             {
-                ret = "keta";
+                ret += "keta";
             }
 
             // The flags are appended in a fixed order, so all three checked give

@@ -142,7 +142,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		public void GoFirstSelection()
 		{
 			//描画は降順
-			for (int i = FDataArray.Count - 1; i >= 0; i--)
+			// The rows before i shift up by one at each move, so i is looked at again, down to the
+			// rows already moved to the front.
+			int moved = 0;
+			for (int i = FDataArray.Count - 1; i >= moved; i--)
 			{
 				zDataRow dr = (zDataRow)FDataArray[i];
 				if (dr.Selected)
@@ -150,6 +153,8 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					FDataArray.Remove(dr);
 					FDataArray.Insert(0,dr);
 					FDataArrayChanged = true;
+					moved++;
+					i++;
 				}
 			}
 		}
@@ -198,7 +203,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 								// The label's box is resized to fit the new text and keeps its
 								// top-left position.
 								dr.DataRect = new RectangleF(dr.DataRect.X,dr.DataRect.Y,
-									gg.MeasureString(dr.DataString,FCurrFont).Width,gg.MeasureString(dr.DataString,FCurrFont).Height);
+									gg.MeasureString(dr.DataString,dr.DataFont).Width,gg.MeasureString(dr.DataString,dr.DataFont).Height);
 							}
 						}
 					}
@@ -389,6 +394,11 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			for (int i = 0;i < FDataArray.Count;i++)
 			{
 				zDataRow dr = (zDataRow)FDataArray[i];
+				// Rows of other areas are not shown here, so they cannot be hit.
+				if (dr.Draw_area != FDraw_area)
+				{
+					continue;
+				}
 				if (dr.DataType == zDataRow.zPrintDataType.Data || (dr.DataType == zDataRow.zPrintDataType.Label) || (dr.DataType == zDataRow.zPrintDataType.Image) || (dr.DataType == zDataRow.zPrintDataType.ExtImageFile) || (dr.DataType == zDataRow.zPrintDataType.Rectangle))
 				{
 					if (ClassUtils.IsInclude(new PointF[]{new PointF(dr.DataRect.X,dr.DataRect.Y),new PointF(dr.DataRect.X + dr.DataRect.Width,dr.DataRect.Y),new PointF(dr.DataRect.X + dr.DataRect.Width,dr.DataRect.Y + dr.DataRect.Height),new PointF(dr.DataRect.X,dr.DataRect.Y + dr.DataRect.Height)},new PointF(x,y)))
@@ -602,8 +612,9 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		/// <param name="e"></param>
 		private void zPictureBox_FMouseDown(object sender, MouseEventArgs e)
 		{
-			ptLast.X = e.X;
-			ptLast.Y = e.Y;
+			// No frame has been drawn yet for this press.
+			ptLast.X = -1;
+			ptLast.Y = -1;
 
 			ptOriginal.X = e.X;
 			ptOriginal.Y = e.Y;
@@ -780,7 +791,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 							try
 							{
 								// イメージを読み込む
-								Bitmap image = new Bitmap(f.FileName);
+								using Bitmap image = new Bitmap(f.FileName);
 								foreach(ImageCodecInfo c in ImageCodecInfo.GetImageDecoders())
 								{
 									if (c.FormatID == image.RawFormat.Guid)
@@ -931,6 +942,13 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					,(float)(e.Y + Dist.Y)
 					,dr.DataRect.Width
 					,dr.DataRect.Height);
+				// A line has no rect of its own: its two ends move by the drag.
+				if (dr.DataType == zDataRow.zPrintDataType.Line)
+				{
+					dr.DataPoint1 = new PointF(dr.DataPoint1.X + e.X - ptOriginal.X, dr.DataPoint1.Y + e.Y - ptOriginal.Y);
+					dr.DataPoint2 = new PointF(dr.DataPoint2.X + e.X - ptOriginal.X, dr.DataPoint2.Y + e.Y - ptOriginal.Y);
+				}
+				FDataArrayChanged = true;
 
 				if (Parent != null)
 				{
@@ -965,6 +983,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					((zDataRow)FDataArray[MovingIndex]).DataPoint1 = ptOriginal;
 					((zDataRow)FDataArray[MovingIndex]).DataPoint2 = new PointF((float)e.X,(float)e.Y);
 				}
+				FDataArrayChanged = true;
 				if (Parent != null)
 				{
 					Parent.Refresh();
@@ -1059,6 +1078,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			PointF[] ptMarked = new PointF[]{new PointF((float)pt0.X,(float)pt0.Y),new PointF((float)pt1.X,(float)pt0.Y),new PointF((float)pt1.X,(float)pt1.Y),new PointF((float)pt0.X,(float)pt1.Y)};
 			foreach(zDataRow dr in FDataArray)
 			{
+				if (dr.Draw_area != FDraw_area)
+				{
+					continue;
+				}
 				if (dr.DataType == zDataRow.zPrintDataType.Line)
 				{
 					// A line is selected only when both of its ends lie inside the drag rectangle.
@@ -1151,17 +1174,18 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				// to other areas are kept in the same list but are not shown.
 				if (Temp.Draw_area == FDraw_area)
 				{
+					using SolidBrush brush = new SolidBrush(Temp.DataColor);
 					if (Temp.DataType == zDataRow.zPrintDataType.Data || Temp.DataType == zDataRow.zPrintDataType.Label)
 					{
 						Graphics g = graphics;
 						g.DrawString(Temp.DataString
 							,Temp.DataFont ?? SystemFonts.DefaultFont
-							,new SolidBrush(Temp.DataColor)
+							,brush
 							,Temp.DataRect);
 						if (Temp.Selected)
 						{
 							Rectangle r = new Rectangle((int)Temp.DataRect.X,(int)Temp.DataRect.Y,(int)Temp.DataRect.Width,(int)Temp.DataRect.Height);
-							Pen p = new Pen(Color.Black);
+							using Pen p = new Pen(Color.Black);
 							p.DashStyle = DashStyle.Dash;
 							g.DrawRectangle(p,r);
 							//アンカーを描く
@@ -1176,10 +1200,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 						Graphics g = graphics;
 						g.DrawString(Temp.DataString
 							,Temp.DataFont ?? SystemFonts.DefaultFont
-							,new SolidBrush(Temp.DataColor)
+							,brush
 							,Temp.DataRect);
 						Rectangle r = new Rectangle((int)Temp.DataRect.X,(int)Temp.DataRect.Y,(int)Temp.DataRect.Width,(int)Temp.DataRect.Height);
-						Pen p = new Pen(Color.Black);
+						using Pen p = new Pen(Color.Black);
 						p.DashStyle = DashStyle.DashDot;
 						if (Temp.Selected)
 						{
@@ -1192,10 +1216,10 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 						Graphics g = graphics;
 						g.DrawString(Temp.DataString
 							,Temp.DataFont ?? SystemFonts.DefaultFont
-							,new SolidBrush(Temp.DataColor)
+							,brush
 							,Temp.DataRect);
 						Rectangle r = new Rectangle((int)Temp.DataRect.X,(int)Temp.DataRect.Y,(int)Temp.DataRect.Width,(int)Temp.DataRect.Height);
-						Pen p = new Pen(Color.Black);
+						using Pen p = new Pen(Color.Black);
 						p.DashStyle = DashStyle.DashDot;
 						if (Temp.Selected)
 						{
@@ -1205,7 +1229,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					}
 					else if (Temp.DataType == zDataRow.zPrintDataType.Line)
 					{
-						Pen p = new Pen(Temp.DataColor);
+						using Pen p = new Pen(Temp.DataColor);
 						p.Width = Temp.LineWidth;
 						// LineType holds the name of a DashStyle member, e.g. "Solid" as set when
 						// a line is created. A name that is not a member makes Enum.Parse throw
@@ -1228,7 +1252,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 					{
 						Graphics g = graphics;
 						Rectangle r = new Rectangle((int)Temp.DataRect.X,(int)Temp.DataRect.Y,(int)Temp.DataRect.Width,(int)Temp.DataRect.Height);
-						Pen p = new Pen(Color.Black);
+						using Pen p = new Pen(Color.Black);
 						p.DashStyle = DashStyle.Solid;
 						g.DrawRectangle(p,r);
 						if (Temp.Selected)
@@ -1506,15 +1530,14 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		{
 
 				//Serialize()が使用する関連型の配列。
-				Type[] extraTypes = new Type[]{typeof(zDataRow),typeof(zPictureBox),typeof(ArrayList)};
+				Type[] extraTypes = new Type[]{typeof(zDataRow),typeof(ArrayList)};
 
 				//XmlSerializer
-				XmlSerializer serializer= new XmlSerializer(typeof(zPictureBox),extraTypes);
+				XmlSerializer serializer= new XmlSerializer(typeof(ArrayList),extraTypes);
 
 				// Write the xml file.
-				StreamWriter writer = new StreamWriter(filename);
+				using StreamWriter writer = new StreamWriter(filename);
 				
-				// The writer is closed only if Serialize returns normally.
 				serializer.Serialize(writer,FDataArray);
 
 				writer.Close();

@@ -293,7 +293,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 				}
 				else if (d.DataType == zDataRow.zPrintDataType.ExtImageFile)
 				{
-					Bitmap b = new Bitmap(d.DataString);
+					using Bitmap b = new Bitmap(d.DataString);
 					if (b != null)
 					{
 						RectangleF r = new RectangleF();
@@ -326,7 +326,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 
 					p2.X = p2.X + ox;
 					p2.Y = p2.Y + oy;
-					Pen p = new Pen(d.DataColor);
+					using Pen p = new Pen(d.DataColor);
 					p.Width = d.LineWidth;
 					// LineType must hold a DashStyle member name, otherwise Enum.Parse throws.
 					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType.ToString());
@@ -340,7 +340,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					r.Width = (int)d.DataRect.Width;
 					r.Height = (int)d.DataRect.Height;
 
-					Pen p = new Pen(d.DataColor);
+					using Pen p = new Pen(d.DataColor);
 					p.Width = d.LineWidth;
 					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType.ToString());
 
@@ -363,11 +363,11 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 				if (e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages)
 				{
 					// When printing some pages, this skips records for the pages before FromPage.
-					// It consumes personPpage records per page, on the first call only, because
-					// curr_page has caught up after that.
+					// It consumes personPpage records per page (one in one-person mode), on the
+					// first call only, because curr_page has caught up after that.
 					while (curr_page < e.PageSettings.PrinterSettings.FromPage)
 					{
-						while (pos_cnt < personPpage && dataPos < FKojinList.Count)
+						while (pos_cnt < (FOnePerson ? 1 : personPpage) && dataPos < FKojinList.Count)
 						{
 							pos_cnt++;
 							dataPos++;
