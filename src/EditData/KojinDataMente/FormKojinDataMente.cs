@@ -192,7 +192,7 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
                 tmpCmd.Parameters.Add(new NpgsqlParameter("eda", NpgsqlDbType.Integer));
                 for (int i = 0; i < this.myListView.Items.Count; i++)
                 {
-                    tmpCmd.Parameters["kojin_cd"].Value = this.textBoxKojinCd.Text;
+                    tmpCmd.Parameters["kojin_cd"].Value = DisplayedKojinCd;
                     tmpCmd.Parameters["user_order"].Value = i + 1;
                     // The first column of every list row is eda, because GetData creates each item
                     // from the eda column.
