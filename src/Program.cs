@@ -266,9 +266,9 @@ namespace Fenroza.com.Zebra7
         {
             string sql = "select typname from pg_type where oid = (select atttypid from pg_attribute where attname = 'eyel')";
             NpgsqlCommand cmd = new NpgsqlCommand(sql, FormMain.GlobalCon);
-            string nettyoh = cmd.ExecuteScalar().ToString();
+            string typname = cmd.ExecuteScalar().ToString();
 
-            if (nettyoh == "int4")
+            if (typname == "int4")
             {
                 sql = "alter table kkenshin alter eyel type numeric";
                 cmd.CommandText = sql;
@@ -278,9 +278,9 @@ namespace Fenroza.com.Zebra7
 
             sql = "select typname from pg_type where oid = (select atttypid from pg_attribute where attname = 'eyer')";
             cmd = new NpgsqlCommand(sql, FormMain.GlobalCon);
-            nettyoh = cmd.ExecuteScalar().ToString();
+            typname = cmd.ExecuteScalar().ToString();
 
-            if (nettyoh == "int4")
+            if (typname == "int4")
             {
                 sql = "alter table kkenshin alter eyer type numeric";
                 cmd.CommandText = sql;

@@ -127,7 +127,7 @@ public class FormInfoFieldDetail : Form
         DialogResult = DialogResult.OK;
     }
 
-    private void button2_Click(object sender, EventArgs e)
+    private void buttonOk_Click(object sender, EventArgs e)
     {
         SaveData();
     }
@@ -291,7 +291,7 @@ public class FormInfoFieldDetail : Form
         this.buttonOk.TabIndex = 2;
         this.buttonOk.Text = "ＯＫ";
         this.buttonOk.UseVisualStyleBackColor = true;
-        this.buttonOk.Click += new EventHandler(this.button2_Click);
+        this.buttonOk.Click += new EventHandler(this.buttonOk_Click);
         //
         // FormInfoFieldDetail
         //

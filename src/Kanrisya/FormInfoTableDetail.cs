@@ -102,7 +102,7 @@ public class FormInfoTableDetail : Form
         DialogResult = DialogResult.OK;
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void buttonOk_Click(object sender, EventArgs e)
     {
         SaveData();
     }
@@ -142,7 +142,7 @@ public class FormInfoTableDetail : Form
         this.buttonOk.TabIndex = 0;
         this.buttonOk.Text = "ＯＫ";
         this.buttonOk.UseVisualStyleBackColor = true;
-        this.buttonOk.Click += new EventHandler(this.button1_Click);
+        this.buttonOk.Click += new EventHandler(this.buttonOk_Click);
         //
         // buttonCancel
         //
