@@ -39,7 +39,6 @@ namespace Fenroza.com.Zebra7.UserControls
 		{
 			System.ComponentModel.ComponentResourceManager resources = new(typeof(zDrawToolStrip));
 			this.toolStripButtonArrow = new System.Windows.Forms.ToolStripButton();
-			this.toolStripButtonArrow = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonData = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonLabel = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonLine = new System.Windows.Forms.ToolStripButton();
@@ -75,7 +74,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonArrow.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButtonArrow.Tag = Print.FreeDesign.zMouseMode.Arrow;
 			this.toolStripButtonArrow.Text = "矢印";
-			this.toolStripButtonArrow.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonArrow.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonData
 			// 
@@ -87,7 +86,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonData.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButtonData.Tag = Print.FreeDesign.zMouseMode.Data;
 			this.toolStripButtonData.Text = "データ";
-			this.toolStripButtonData.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonData.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonLabel
 			// 
@@ -99,7 +98,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonLabel.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButtonLabel.Tag = Print.FreeDesign.zMouseMode.Label;
 			this.toolStripButtonLabel.Text = "ラベル";
-			this.toolStripButtonLabel.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonLabel.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonLine
 			// 
@@ -111,7 +110,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonLine.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButtonLine.Tag = Print.FreeDesign.zMouseMode.Line;
 			this.toolStripButtonLine.Text = "直線";
-			this.toolStripButtonLine.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonLine.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonImage
 			// 
@@ -123,7 +122,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonImage.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButtonImage.Tag = Print.FreeDesign.zMouseMode.Image;
 			this.toolStripButtonImage.Text = "イメージ";
-			this.toolStripButtonImage.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonImage.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonImageFile
 			// 
@@ -136,7 +135,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonImageFile.Tag = Print.FreeDesign.zMouseMode.ExtImageFile;
 			this.toolStripButtonImageFile.Text = "イメージファイル";
 			this.toolStripButtonImageFile.ToolTipText = "イメージファイル";
-			this.toolStripButtonImageFile.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonImageFile.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonRectangle
 			// 
@@ -149,7 +148,7 @@ namespace Fenroza.com.Zebra7.UserControls
 			this.toolStripButtonRectangle.Tag = Print.FreeDesign.zMouseMode.Rectangle;
 			this.toolStripButtonRectangle.Text = "四角形";
 			this.toolStripButtonRectangle.ToolTipText = "四角形";
-			this.toolStripButtonRectangle.Click += new System.EventHandler(toolStripButtonArrow_Click);
+			this.toolStripButtonRectangle.Click += new System.EventHandler(toolStripButtonMode_Click);
 			// 
 			// toolStripButtonLineLeft
 			// 
@@ -199,7 +198,7 @@ namespace Fenroza.com.Zebra7.UserControls
 		/// <summary>
 		/// Shared by all mode buttons. Each button's Tag holds the zMouseMode it selects.
 		/// </summary>
-		void toolStripButtonArrow_Click(object sender, System.EventArgs e)
+		void toolStripButtonMode_Click(object sender, System.EventArgs e)
 		{
 			// CheckOnClick would toggle the clicked button off on a second click. Clearing all of
 			// them first and then checking the sender keeps exactly one mode checked.

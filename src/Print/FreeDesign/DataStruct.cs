@@ -16,8 +16,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 	public class  zDataRow
 	{
 		/// <summary>
-		/// These values are compared by integer cast when printing, so reordering them changes how
-		/// saved rows are interpreted.
+		/// The layout XML keeps these by name.
 		/// </summary>
 		public enum zPrintDataType : int
 		{

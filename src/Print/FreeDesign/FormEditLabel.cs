@@ -10,7 +10,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 	public class FormEditLabel : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.Button button1Cancel;
+		private System.Windows.Forms.Button buttonCancel;
 		private System.Windows.Forms.Button buttonOk;
 		private System.Windows.Forms.TextBox textBox1;
 
@@ -54,21 +54,21 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 
 		private void InitializeComponent()
 		{
-			this.button1Cancel = new System.Windows.Forms.Button();
+			this.buttonCancel = new System.Windows.Forms.Button();
 			this.buttonOk = new System.Windows.Forms.Button();
 			this.textBox1 = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
-			// button1Cancel
+			// buttonCancel
 			// 
-			this.button1Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.button1Cancel.Location = new System.Drawing.Point(266, 42);
-			this.button1Cancel.Margin = new System.Windows.Forms.Padding(4);
-			this.button1Cancel.Name = "button1Cancel";
-			this.button1Cancel.Size = new System.Drawing.Size(100, 31);
-			this.button1Cancel.TabIndex = 2;
-			this.button1Cancel.Text = "キャンセル";
-			this.button1Cancel.UseVisualStyleBackColor = true;
+			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.buttonCancel.Location = new System.Drawing.Point(266, 42);
+			this.buttonCancel.Margin = new System.Windows.Forms.Padding(4);
+			this.buttonCancel.Name = "buttonCancel";
+			this.buttonCancel.Size = new System.Drawing.Size(100, 31);
+			this.buttonCancel.TabIndex = 2;
+			this.buttonCancel.Text = "キャンセル";
+			this.buttonCancel.UseVisualStyleBackColor = true;
 			// 
 			// buttonOk
 			// 
@@ -94,11 +94,11 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			this.AcceptButton = this.buttonOk;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-			this.CancelButton = this.button1Cancel;
+			this.CancelButton = this.buttonCancel;
 			this.ClientSize = new System.Drawing.Size(379, 82);
 			this.Controls.Add(this.textBox1);
 			this.Controls.Add(this.buttonOk);
-			this.Controls.Add(this.button1Cancel);
+			this.Controls.Add(this.buttonCancel);
 			this.Font = new System.Drawing.Font("ＭＳ ゴシック", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.Margin = new System.Windows.Forms.Padding(4);
 			this.Name = "FormEditLabel";

@@ -240,8 +240,8 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
         {
             // oidタイプならオブジェクトのリサイズのチェックボックスを有効に
             // それ以外は無効に
-            string b = ClassKojinData.GetFieldType2(zComboBoxTable1.No, zComboBoxField1.No);
-            switch (b)
+            string fieldType = ClassKojinData.GetFieldType2(zComboBoxTable1.No, zComboBoxField1.No);
+            switch (fieldType)
             {
                 case "date":
                     comboBoxFormatDateTime.Enabled = true;
@@ -253,7 +253,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
                     break;
             }
 
-            if (b == "oid")
+            if (fieldType == "oid")
             {
                 checkBoxResizable.Enabled = true;
             }
@@ -272,7 +272,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
                 groupBox1.Enabled = true;
             }
 
-            if (b == "integer" || b == "numeric")
+            if (fieldType == "integer" || fieldType == "numeric")
             {
                 checkBoxKeta.Enabled = true;
                 checkBoxTsuuka.Enabled = true;

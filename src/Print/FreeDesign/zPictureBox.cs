@@ -236,7 +236,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				return FDraw_area;
 			}
 		}
-		#region 内部メソッド\イベントλ
+		#region 内部メソッド\イベント
 
 		/// <summary>
 		/// コンストラクタ以外の初期化
@@ -245,7 +245,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		{
 			contextMenu1 = new ContextMenuStrip();
 			contextMenu1.Opening += new System.ComponentModel.CancelEventHandler(contextMenu1_Opening);
-			this.MouseDown += new MouseEventHandler(this.zPictureBox_FMouseDown);
+			this.MouseDown += new MouseEventHandler(this.zPictureBox_MouseDown);
 			this.MouseMove += new MouseEventHandler(this.zPictureBox_MouseMove);
 			this.MouseUp += new MouseEventHandler(this.zPictureBox_MouseUp);
 			this.Paint += new PaintEventHandler(this.zPictureBox_Paint);
@@ -610,7 +610,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void zPictureBox_FMouseDown(object sender, MouseEventArgs e)
+		private void zPictureBox_MouseDown(object sender, MouseEventArgs e)
 		{
 			// No frame has been drawn yet for this press.
 			ptLast.X = -1;
@@ -889,7 +889,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 						}
 						else if (dr.DataType == zDataRow.zPrintDataType.Line)
 						{
-							DrawReversLine(current);
+							DrawReversibleLine(current);
 						}
 					}
 					else
@@ -908,7 +908,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			{
 				if (FMouseLeftDown)
 				{
-					DrawReversLine(current);
+					DrawReversibleLine(current);
 				}
 			}
 			else if (FMouseMode == zMouseMode.Rectangle)
@@ -937,9 +937,9 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			if (FObjectMode == "move")
 			{
 				zDataRow dr = (zDataRow)FDataArray[MovingIndex];
-				((zDataRow)FDataArray[MovingIndex]).DataRect = new RectangleF(
-					(float)(e.X + Dist.X)
-					,(float)(e.Y + Dist.Y)
+				dr.DataRect = new RectangleF(
+					e.X + Dist.X
+					,e.Y + Dist.Y
 					,dr.DataRect.Width
 					,dr.DataRect.Height);
 				// A line has no rect of its own: its two ends move by the drag.
@@ -964,7 +964,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				// size.
 				if (dr.DataType == zDataRow.zPrintDataType.Data || dr.DataType == zDataRow.zPrintDataType.Label)
 				{
-					((zDataRow)FDataArray[MovingIndex]).DataRect = new RectangleF(
+					dr.DataRect = new RectangleF(
 						dr.DataRect.X
 						,dr.DataRect.Y
 						,dr.DataRect.Width + e.X - ptOriginal2.X
@@ -972,7 +972,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				}
 				else if (dr.DataType == zDataRow.zPrintDataType.Rectangle)
 				{
-					((zDataRow)FDataArray[MovingIndex]).DataRect = new RectangleF(
+					dr.DataRect = new RectangleF(
 						(dr.DataRect.X < e.X)?dr.DataRect.X:e.X
 						,(dr.DataRect.Y < e.Y)?dr.DataRect.Y:e.Y
 						,Math.Abs(e.X - ptOriginal.X)
@@ -980,8 +980,8 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				}
 				else if (dr.DataType == zDataRow.zPrintDataType.Line)
 				{
-					((zDataRow)FDataArray[MovingIndex]).DataPoint1 = ptOriginal;
-					((zDataRow)FDataArray[MovingIndex]).DataPoint2 = new PointF((float)e.X,(float)e.Y);
+					dr.DataPoint1 = ptOriginal;
+					dr.DataPoint2 = new PointF(e.X,e.Y);
 				}
 				FDataArrayChanged = true;
 				if (Parent != null)
@@ -996,7 +996,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 				{
 					// This redraw erases the rubber-band line left by the last mouse move before
 					// the real line is stored.
-					DrawReversLine(current);
+					DrawReversibleLine(current);
 
 					zDataRow dr = new zDataRow();
 					dr.DataType = zDataRow.zPrintDataType.Line;
@@ -1075,7 +1075,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 			{
 				return;
 			}
-			PointF[] ptMarked = new PointF[]{new PointF((float)pt0.X,(float)pt0.Y),new PointF((float)pt1.X,(float)pt0.Y),new PointF((float)pt1.X,(float)pt1.Y),new PointF((float)pt0.X,(float)pt1.Y)};
+			PointF[] ptMarked = new PointF[]{new PointF(pt0.X,pt0.Y),new PointF(pt1.X,pt0.Y),new PointF(pt1.X,pt1.Y),new PointF(pt0.X,pt1.Y)};
 			foreach(zDataRow dr in FDataArray)
 			{
 				if (dr.Draw_area != FDraw_area)
@@ -1116,7 +1116,7 @@ namespace Fenroza.com.Zebra7.Print.FreeDesign
 		/// 線を描く
 		/// </summary>
 		/// <param name="ptCurrent"></param>
-		private void DrawReversLine(Point ptCurrent)
+		private void DrawReversibleLine(Point ptCurrent)
 		{
 			if (ptLast.X != -1)
 			{

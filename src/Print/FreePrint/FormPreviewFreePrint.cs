@@ -45,7 +45,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 		/// <summary>
 		/// Cells per page (col * row). It stays 1 until BeginPrint computes the grid.
 		/// </summary>
-		int personPpage = 1;
+		int personPerPage = 1;
 
 		public FormPreviewFreePrint()
 		{
@@ -115,22 +115,22 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 						try
 						{
 							System.Globalization.JapaneseCalendar c = new System.Globalization.JapaneseCalendar();
-							string kanji1 = "";
-							string kanji4 = "";
-							if (c.GetEra(d) == 1) { kanji1 = "M"; kanji4 = "明治"; }
-							if (c.GetEra(d) == 2) { kanji1 = "T"; kanji4 = "大正"; }
-							if (c.GetEra(d) == 3) { kanji1 = "S"; kanji4 = "昭和"; }
-							if (c.GetEra(d) == 4) { kanji1 = "H"; kanji4 = "平成"; }
+							string eraInitial = "";
+							string eraName = "";
+							if (c.GetEra(d) == 1) { eraInitial = "M"; eraName = "明治"; }
+							if (c.GetEra(d) == 2) { eraInitial = "T"; eraName = "大正"; }
+							if (c.GetEra(d) == 3) { eraInitial = "S"; eraName = "昭和"; }
+							if (c.GetEra(d) == 4) { eraInitial = "H"; eraName = "平成"; }
 							if (f_string == "JapaneseCalendar年MM月dd日")
 							{
 								// The era year comes from the calendar, while month and day come
 								// from the Gregorian date. For example, 1989-01-08 gives
 								// 平成1年01月08日.
-								_ret = kanji4 + c.GetYear(d).ToString() + d.ToString("年MM月dd日");
+								_ret = eraName + c.GetYear(d).ToString() + d.ToString("年MM月dd日");
 							}
 							else
 							{
-								_ret = kanji1 + c.GetYear(d).ToString() + d.ToString("/MM/dd");
+								_ret = eraInitial + c.GetYear(d).ToString() + d.ToString("/MM/dd");
 							}
 						}
 						catch
@@ -216,13 +216,13 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					oy = OriginFooter.Y;
 				}
 
-				if ((int)d.DataType == (int)zDataRow.zPrintDataType.Data)
+				if (d.DataType == zDataRow.zPrintDataType.Data)
 				{
 
-					StringFormat s_alingment_left = new StringFormat();
-					s_alingment_left.Alignment = StringAlignment.Near;
-					StringFormat s_alingment_right = new StringFormat();
-					s_alingment_right.Alignment = StringAlignment.Far;
+					StringFormat s_alignment_left = new StringFormat();
+					s_alignment_left.Alignment = StringAlignment.Near;
+					StringFormat s_alignment_right = new StringFormat();
+					s_alignment_right.Alignment = StringAlignment.Far;
 
 					RectangleF dist = new RectangleF();
 					dist.X = d.DataRect.X + ox;
@@ -245,20 +245,20 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					}
 
 					// A field whose values are all blank is not drawn at all.
-					if ((Convert.ToString(aString).Trim().Length) > 0)
+					if (aString.Trim().Length > 0)
 					{
 						if (d.Resizable)
 						{
-							float newSize = ClassUtils.ResizeFontSize(e, Convert.ToString(aString).Trim(), d.DataFont.Name, (float)(d.DataFont.Size), dist.Width);
+							float newSize = ClassUtils.ResizeFontSize(e, aString.Trim(), d.DataFont.Name, d.DataFont.Size, dist.Width);
 							useDataFont = new Font(d.DataFont.Name, (float)(newSize * 0.96));
 						}
 						if (d.Format.Contains("align_right"))
 						{
-							e.Graphics.DrawString(Convert.ToString(aString).Substring(2), useDataFont, new SolidBrush(d.DataColor), dist, s_alingment_right);
+							e.Graphics.DrawString(aString.Substring(2), useDataFont, new SolidBrush(d.DataColor), dist, s_alignment_right);
 						}
 						else
 						{
-							e.Graphics.DrawString(Convert.ToString(aString).Substring(2), useDataFont, new SolidBrush(d.DataColor), dist, s_alingment_left);
+							e.Graphics.DrawString(aString.Substring(2), useDataFont, new SolidBrush(d.DataColor), dist, s_alignment_left);
 						}
 					}
 				}
@@ -270,18 +270,18 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					if (im != null)
 					{
 						// The image is fitted into DataRect with its aspect ratio kept, then
-						// centred. For example, a 200x100 image in a 100x100 rect gives kaisu 0.5,
+						// centred. For example, a 200x100 image in a 100x100 rect gives ratio 0.5,
 						// so it is drawn 100x50 with a 25 offset from the top.
-						float kaisu = (float)im.Height / (float)im.Width;
+						float ratio = (float)im.Height / (float)im.Width;
 						RectangleF imr = new RectangleF();
 						imr.X = d.DataRect.X + ox;
 						imr.Y = d.DataRect.Y + oy;
 						imr.Width = d.DataRect.Width;
-						imr.Height = d.DataRect.Width * kaisu;
+						imr.Height = d.DataRect.Width * ratio;
 
 						if (imr.Height > d.DataRect.Height)
 						{
-							imr.Width = d.DataRect.Height / kaisu;
+							imr.Width = d.DataRect.Height / ratio;
 							imr.Height = d.DataRect.Height;
 						}
 
@@ -316,7 +316,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					Font useDataFont = new Font(d.DataFont.Name, (float)(d.DataFont.Size * 0.96));
 					e.Graphics.DrawString(d.DataString, useDataFont, new SolidBrush(d.DataColor), r);
 				}
-				else if ((int)d.DataType == (int)zDataRow.zPrintDataType.Line)
+				else if (d.DataType == zDataRow.zPrintDataType.Line)
 				{
 					System.Drawing.PointF p1 = d.DataPoint1;
 					System.Drawing.PointF p2 = d.DataPoint2;
@@ -329,10 +329,10 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					using Pen p = new Pen(d.DataColor);
 					p.Width = d.LineWidth;
 					// LineType must hold a DashStyle member name, otherwise Enum.Parse throws.
-					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType.ToString());
+					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType);
 					e.Graphics.DrawLine(p, p1, p2);
 				}
-				else if ((int)d.DataType == (int)zDataRow.zPrintDataType.Rectangle)
+				else if (d.DataType == zDataRow.zPrintDataType.Rectangle)
 				{
 					System.Drawing.Rectangle r = new System.Drawing.Rectangle();
 					r.X = (int)(d.DataRect.X + ox);
@@ -342,7 +342,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 
 					using Pen p = new Pen(d.DataColor);
 					p.Width = d.LineWidth;
-					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType.ToString());
+					p.DashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), d.LineType);
 
 					e.Graphics.DrawRectangle(p, r);
 				}
@@ -363,11 +363,11 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 				if (e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages)
 				{
 					// When printing some pages, this skips records for the pages before FromPage.
-					// It consumes personPpage records per page (one in one-person mode), on the
+					// It consumes personPerPage records per page (one in one-person mode), on the
 					// first call only, because curr_page has caught up after that.
 					while (curr_page < e.PageSettings.PrinterSettings.FromPage)
 					{
-						while (pos_cnt < (FOnePerson ? 1 : personPpage) && dataPos < FKojinList.Count)
+						while (pos_cnt < (FOnePerson ? 1 : personPerPage) && dataPos < FKojinList.Count)
 						{
 							pos_cnt++;
 							dataPos++;
@@ -386,7 +386,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 					// This fills the whole grid in one pass. In one-person mode every cell repeats
 					// the same record and dataPos advances only once per page. Otherwise each cell
 					// takes the next record.
-					while (pos_cnt < personPpage && dataPos < FKojinList.Count)
+					while (pos_cnt < personPerPage && dataPos < FKojinList.Count)
 					{
 						for (int v = 0; v < row; v++)
 						{
@@ -472,7 +472,7 @@ namespace Fenroza.com.Zebra7.Print.FreePrint
 
 			OriginData = new PointF(FPageSettings.Margins.Left,FPageSettings.Margins.Top + FHeaderHeight);
 
-			personPpage = col * row;
+			personPerPage = col * row;
 			// The footer is anchored to the bottom margin. The data grid is anchored directly
 			// under the header.
 			OriginFooter = new PointF(FPageSettings.Margins.Left,FPageSettings.Margins.Top + hei - FFooterHeight);
