@@ -32,7 +32,7 @@ namespace Fenroza.com.Zebra7.EditData.Keisan
         private bool noShiki()
         {
             string szSQL;
-            NpgsqlCommand cmd = new NpgsqlCommand();
+            NpgsqlCommand cmd;
 
             szSQL = "select count(*) ";
             szSQL += "from keisanshiki ";

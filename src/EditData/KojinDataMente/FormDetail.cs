@@ -161,7 +161,7 @@ public partial class FormDetail : Form
 
     private ArrayList CheckMeisyouMaster()
     {
-        ArrayList arrayList = new ArrayList();
+        ArrayList fields = new ArrayList();
         NpgsqlDataAdapter npgsqlDataAdapter = new NpgsqlDataAdapter("select distinct field_no from meisyou_master where table_no = :table_no", FormMain.GlobalCon);
         npgsqlDataAdapter.SelectCommand.Parameters.Add(new NpgsqlParameter("table_no", NpgsqlDbType.Integer));
         npgsqlDataAdapter.SelectCommand.Parameters["table_no"].Value = FTable_no;
@@ -171,10 +171,10 @@ public partial class FormDetail : Form
         {
             if (int.Parse(row["field_no"].ToString()) > 0)
             {
-                arrayList.Add(int.Parse(row["field_no"].ToString()));
+                fields.Add(int.Parse(row["field_no"].ToString()));
             }
         }
-        return arrayList;
+        return fields;
     }
 
     private void zch_SelectedIndexChanged(object sender, EventArgs e)
@@ -183,7 +183,7 @@ public partial class FormDetail : Form
         {
             // Passes the chosen number down as the parent of the next combo; only the next level
             // changes, so deeper levels keep their previous parent.
-            if (base.Controls[i] is zComboHaizoku zComboHaizoku && Convert.ToInt32(zComboHaizoku.Name) == Convert.ToInt32(((Control)(sender as zComboHaizoku)).Name) + 1)
+            if (base.Controls[i] is zComboHaizoku zComboHaizoku && Convert.ToInt32(zComboHaizoku.Name) == Convert.ToInt32((sender as zComboHaizoku).Name) + 1)
             {
                 (base.Controls[i] as zComboHaizoku).Parent_haizoku_no = (sender as zComboHaizoku).Haizoku_no;
                 break;
@@ -193,15 +193,15 @@ public partial class FormDetail : Form
 
     private void GetKoumokumei()
     {
-        int num = 15;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
-        int num5 = 0;
-        int num6 = 0;
-        int num7 = 600;
+        int rowsPerColumn = 15;
+        int maxRows = 0;
+        int rowPos = 0;
+        int columnPos = 0;
+        int haizokuLevel = 0;
+        int tabIndex = 0;
+        int columnWidth = 600;
         my_number_f = false;
-        ArrayList arrayList = CheckMeisyouMaster();
+        ArrayList meisyouFields = CheckMeisyouMaster();
         NpgsqlDataAdapter npgsqlDataAdapter = new NpgsqlDataAdapter("select * from info_field where table_no = :table_no and is_keyfield = false order by field_no", FormMain.GlobalCon);
         npgsqlDataAdapter.SelectCommand.Parameters.Add(new NpgsqlParameter("table_no", NpgsqlDbType.Integer));
         npgsqlDataAdapter.SelectCommand.Parameters["table_no"].Value = FTable_no;
@@ -217,7 +217,7 @@ public partial class FormDetail : Form
                 }
                 Label label = new Label();
                 label.Text = row["name_j"].ToString();
-                label.Location = new Point(50 + num7 * num4, 50 + 30 * num3);
+                label.Location = new Point(50 + columnWidth * columnPos, 50 + 30 * rowPos);
                 label.Size = new Size(200, 20);
                 label.TextAlign = ContentAlignment.MiddleRight;
                 label.Font = Font;
@@ -226,34 +226,34 @@ public partial class FormDetail : Form
                 {
                     // A meisyou_master field with no name entries gets a label but no input
                     // control, and so it is also left out of the SQL lists below.
-                    if (arrayList.IndexOf(row["field_no"]) > -1)
+                    if (meisyouFields.IndexOf(row["field_no"]) > -1)
                     {
                         zComboBox zComboBox = new zComboBox();
                         zComboBox.Init(FTable_no, int.Parse(row["field_no"].ToString()));
                         zComboBox.Name = "zcb" + row["name_e"].ToString();
-                        zComboBox.Location = new Point(250 + num7 * num4, 50 + 30 * num3);
+                        zComboBox.Location = new Point(250 + columnWidth * columnPos, 50 + 30 * rowPos);
                         zComboBox.Size = new Size(188, 24);
                         zComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
                         zComboBox.Tag = row["name_e"].ToString();
-                        zComboBox.TabIndex = num6;
+                        zComboBox.TabIndex = tabIndex;
                         base.Controls.Add(zComboBox);
                     }
                 }
                 else if (row["sansyou_table"].ToString() == "haizoku_master")
                 {
                     zComboHaizoku zComboHaizoku = new zComboHaizoku();
-                    zComboHaizoku.Location = new Point(250 + num7 * num4, 50 + 30 * num3);
+                    zComboHaizoku.Location = new Point(250 + columnWidth * columnPos, 50 + 30 * rowPos);
                     zComboHaizoku.DropDownStyle = ComboBoxStyle.DropDownList;
                     zComboHaizoku.Tag = row["name_e"].ToString();
                     // Haizoku combos are named by their order of creation (0, 1, 2...) so that
                     // zch_SelectedIndexChanged can find the next level by adding one to the
                     // sender's name.
-                    zComboHaizoku.Name = num5.ToString();
-                    zComboHaizoku.TabIndex = num6;
+                    zComboHaizoku.Name = haizokuLevel.ToString();
+                    zComboHaizoku.TabIndex = tabIndex;
                     zComboHaizoku.Size = new Size(200, 24);
                     // Only the first level starts with parent 0; deeper levels get -1 until the
                     // level above makes a choice.
-                    if (num5 == 0)
+                    if (haizokuLevel == 0)
                     {
                         zComboHaizoku.Parent_haizoku_no = 0;
                     }
@@ -263,24 +263,24 @@ public partial class FormDetail : Form
                     }
                     zComboHaizoku.SelectedIndexChanged += zch_SelectedIndexChanged;
                     base.Controls.Add(zComboHaizoku);
-                    num5++;
+                    haizokuLevel++;
                 }
                 else if (row["data_type"].ToString() == "boolean")
                 {
                     zPanelYesNo zPanelYesNo = new zPanelYesNo();
-                    zPanelYesNo.Location = new Point(250 + num7 * num4, 45 + 30 * num3);
+                    zPanelYesNo.Location = new Point(250 + columnWidth * columnPos, 45 + 30 * rowPos);
                     zPanelYesNo.Name = "zpl" + row["name_e"].ToString();
                     zPanelYesNo.Tag = row["name_e"].ToString();
-                    zPanelYesNo.TabIndex = num6;
+                    zPanelYesNo.TabIndex = tabIndex;
                     base.Controls.Add(zPanelYesNo);
                 }
                 else if (row["data_type"].ToString() == "date")
                 {
                     DateTimePicker dateTimePicker = new DateTimePicker();
-                    dateTimePicker.Location = new Point(250 + num7 * num4, 50 + 30 * num3);
+                    dateTimePicker.Location = new Point(250 + columnWidth * columnPos, 50 + 30 * rowPos);
                     dateTimePicker.Name = "dtp" + row["name_e"].ToString();
                     dateTimePicker.Tag = row["name_e"].ToString();
-                    dateTimePicker.TabIndex = num6;
+                    dateTimePicker.TabIndex = tabIndex;
                     // Start value for all date pickers, so a date never loaded from the database
                     // is saved as this value.
                     dateTimePicker.Value = Convert.ToDateTime("1900/1/1");
@@ -303,7 +303,7 @@ public partial class FormDetail : Form
                 {
                     zTextBox zTextBox = new zTextBox();
                     zTextBox.Name = "ztb" + row["name_e"].ToString();
-                    zTextBox.Location = new Point(250 + num7 * num4, 50 + 30 * num3);
+                    zTextBox.Location = new Point(250 + columnWidth * columnPos, 50 + 30 * rowPos);
                     if (row["ime_on"].ToString() == "True")
                     {
                         zTextBox.ImeMode = ImeMode.On;
@@ -312,15 +312,15 @@ public partial class FormDetail : Form
                     {
                         // Width grows 8 pixels per character plus 8 of margin, e.g. data_size 10
                         // gives 88 pixels; a size of 0 falls back to 350.
-                        int num8 = ClassUtils.Int32Val(row["data_size"]) * 8 + 8;
-                        zTextBox.Size = new Size(num8, 23);
+                        int width = ClassUtils.Int32Val(row["data_size"]) * 8 + 8;
+                        zTextBox.Size = new Size(width, 23);
                     }
                     else
                     {
                         zTextBox.Size = new Size(350, 23);
                     }
                     zTextBox.Tag = row["name_e"].ToString();
-                    zTextBox.TabIndex = num6;
+                    zTextBox.TabIndex = tabIndex;
                     if (row["data_type"].ToString() == "integer")
                     {
                         zTextBox.DBType = NpgsqlDbType.Integer;
@@ -339,32 +339,32 @@ public partial class FormDetail : Form
                     }
                     base.Controls.Add(zTextBox);
                 }
-                string text2 = row["name_e"].ToString();
+                string nameE = row["name_e"].ToString();
                 // The four family age fields are computed on screen and never stored, so they are
                 // left out of the insert and update column lists; the save loop skips the same
                 // fields, keeping the SQL placeholders and parameters matched.
-                if (!IsFamilyDerivedField(text2) && !(row["sansyou_table"].ToString() == "meisyou_master" && arrayList.IndexOf(row["field_no"]) < 0))
+                if (!IsFamilyDerivedField(nameE) && !(row["sansyou_table"].ToString() == "meisyou_master" && meisyouFields.IndexOf(row["field_no"]) < 0))
                 {
                     // Each piece starts with a comma; the save step strips the first character
                     // with Substring(1), which throws when no field was added.
-                    sql_fld = sql_fld + "," + text2;
-                    sql_val = sql_val + ",:" + text2;
-                    sql_update = sql_update + "," + text2 + " = :" + text2;
+                    sql_fld = sql_fld + "," + nameE;
+                    sql_val = sql_val + ",:" + nameE;
+                    sql_update = sql_update + "," + nameE + " = :" + nameE;
                 }
-                num3++;
-                num2 = Math.Max(num3, num2);
+                rowPos++;
+                maxRows = Math.Max(rowPos, maxRows);
                 // Fields fill one column up to 15 rows, then move to a new column 600 pixels to
                 // the right; the form size below follows from the highest row count and the number
                 // of columns.
-                if (num3 >= num)
+                if (rowPos >= rowsPerColumn)
                 {
-                    num3 = 0;
-                    num4++;
+                    rowPos = 0;
+                    columnPos++;
                 }
-                num6++;
+                tabIndex++;
             }
         }
-        base.Size = new Size(600 * (num4 + 1) + 100, 150 + 30 * num2);
+        base.Size = new Size(columnWidth * (columnPos + 1) + 100, 150 + 30 * maxRows);
         base.StartPosition = FormStartPosition.CenterScreen;
     }
 
@@ -456,8 +456,8 @@ public partial class FormDetail : Form
             return;
         }
         DateTime currentKijyunbi = GetCurrentKijyunbi();
-        DateTime dateTime = ClassUtils.zMinDate;
-        DateTime dateTime2 = ClassUtils.zMinDate;
+        DateTime birthday = ClassUtils.zMinDate;
+        DateTime deathday = ClassUtils.zMinDate;
         for (int i = 0; i < base.Controls.Count; i++)
         {
             if (!(base.Controls[i] is DateTimePicker))
@@ -467,29 +467,29 @@ public partial class FormDetail : Form
             DateTimePicker dateTimePicker = base.Controls[i] as DateTimePicker;
             if (dateTimePicker.Name == "dtpbirthday")
             {
-                dateTime = dateTimePicker.Value;
+                birthday = dateTimePicker.Value;
             }
             else if (dateTimePicker.Name == "dtpdeathday")
             {
                 if (dateTimePicker.Checked)
                 {
-                    dateTime2 = dateTimePicker.Value;
+                    deathday = dateTimePicker.Value;
                 }
                 else
                 {
-                    dateTime2 = ClassUtils.zMinDate;
+                    deathday = ClassUtils.zMinDate;
                 }
             }
         }
         // The age is measured to the death date when one is set, otherwise to the reference date;
         // years since death is measured only when a death date exists, since zMinDate as the
         // target leaves both results at zero.
-        CalcElapsedYearMonth((dateTime2 == ClassUtils.zMinDate) ? currentKijyunbi : dateTime2, dateTime, out var years, out var months);
+        CalcElapsedYearMonth((deathday == ClassUtils.zMinDate) ? currentKijyunbi : deathday, birthday, out var years, out var months);
         SetTextBoxValue("ageyy", years);
         SetTextBoxValue("agemm", months);
-        CalcElapsedYearMonth(currentKijyunbi, dateTime2, out var years2, out var months2);
-        SetTextBoxValue("deathyy", years2);
-        SetTextBoxValue("deathmm", months2);
+        CalcElapsedYearMonth(currentKijyunbi, deathday, out var deathYears, out var deathMonths);
+        SetTextBoxValue("deathyy", deathYears);
+        SetTextBoxValue("deathmm", deathMonths);
     }
 
     private void GetData()
@@ -607,7 +607,7 @@ public partial class FormDetail : Form
                     {
                         // Re-reads the shown text into Value; if the text does not parse, the
                         // death date is treated as cleared instead of throwing.
-                        dateTimePicker.Value = Convert.ToDateTime(((Control)(object)dateTimePicker).Text);
+                        dateTimePicker.Value = Convert.ToDateTime(dateTimePicker.Text);
                     }
                     catch
                     {
@@ -658,28 +658,28 @@ public partial class FormDetail : Form
         {
             return;
         }
-        string text = "";
-        int num = 0;
+        string sql = "";
+        int eda = 0;
         if (FMode == "add")
         {
-            text = "insert into " + ClassKojinData.GetTableNameE(FTable_no) + " ( kojin_cd, eda, " + sql_fld.Substring(1) + " ) values ( :kojin_cd, :eda, " + sql_val.Substring(1) + " ) ";
-            num = NextEda();
+            sql = "insert into " + ClassKojinData.GetTableNameE(FTable_no) + " ( kojin_cd, eda, " + sql_fld.Substring(1) + " ) values ( :kojin_cd, :eda, " + sql_val.Substring(1) + " ) ";
+            eda = NextEda();
         }
         else if (FMode == "change")
         {
-            text = "update " + ClassKojinData.GetTableNameE(FTable_no) + " set " + sql_update.Substring(1) + " where kojin_cd = :kojin_cd and eda = :eda";
-            num = FEda;
+            sql = "update " + ClassKojinData.GetTableNameE(FTable_no) + " set " + sql_update.Substring(1) + " where kojin_cd = :kojin_cd and eda = :eda";
+            eda = FEda;
         }
-        NpgsqlCommand npgsqlCommand = new NpgsqlCommand(text, FormMain.GlobalCon);
+        NpgsqlCommand npgsqlCommand = new NpgsqlCommand(sql, FormMain.GlobalCon);
         npgsqlCommand.Parameters.Add(new NpgsqlParameter("kojin_cd", NpgsqlDbType.Text));
         npgsqlCommand.Parameters.Add(new NpgsqlParameter("eda", NpgsqlDbType.Integer));
         npgsqlCommand.Parameters["kojin_cd"].Value = FKojin_cd;
-        npgsqlCommand.Parameters["eda"].Value = num;
+        npgsqlCommand.Parameters["eda"].Value = eda;
         for (int i = 0; i < base.Controls.Count; i++)
         {
             if (base.Controls[i] is zTextBox)
             {
-                string tag = ((Control)(base.Controls[i] as zTextBox)).Tag.ToString();
+                string tag = base.Controls[i].Tag.ToString();
                 // Must match the exclusion made when the SQL was built, or a parameter would be
                 // supplied for a column the statement does not name.
                 if (IsFamilyDerivedField(tag))
@@ -693,26 +693,26 @@ public partial class FormDetail : Form
             }
             else if (base.Controls[i] is zComboBox)
             {
-                npgsqlCommand.Parameters.Add(new NpgsqlParameter(((Control)(base.Controls[i] as zComboBox)).Tag.ToString(), NpgsqlDbType.Integer));
-                npgsqlCommand.Parameters[((Control)(base.Controls[i] as zComboBox)).Tag.ToString()].Value = (base.Controls[i] as zComboBox).Selected_item_no;
+                npgsqlCommand.Parameters.Add(new NpgsqlParameter(base.Controls[i].Tag.ToString(), NpgsqlDbType.Integer));
+                npgsqlCommand.Parameters[base.Controls[i].Tag.ToString()].Value = (base.Controls[i] as zComboBox).Selected_item_no;
             }
             else if (base.Controls[i] is DateTimePicker)
             {
                 DateTimePicker dateTimePicker = base.Controls[i] as DateTimePicker;
-                npgsqlCommand.Parameters.Add(new NpgsqlParameter(((Control)(object)dateTimePicker).Tag.ToString(), NpgsqlDbType.Date));
+                npgsqlCommand.Parameters.Add(new NpgsqlParameter(dateTimePicker.Tag.ToString(), NpgsqlDbType.Date));
                 if (IsFamilyDeathdayPicker(dateTimePicker) && !dateTimePicker.Checked)
                 {
-                    npgsqlCommand.Parameters[((Control)(object)dateTimePicker).Tag.ToString()].Value = DBNull.Value;
+                    npgsqlCommand.Parameters[dateTimePicker.Tag.ToString()].Value = DBNull.Value;
                 }
                 else
                 {
-                    npgsqlCommand.Parameters[((Control)(object)dateTimePicker).Tag.ToString()].Value = dateTimePicker.Value;
+                    npgsqlCommand.Parameters[dateTimePicker.Tag.ToString()].Value = dateTimePicker.Value;
                 }
             }
             else if (base.Controls[i] is zPanelYesNo)
             {
-                npgsqlCommand.Parameters.Add(new NpgsqlParameter(((Control)(base.Controls[i] as zPanelYesNo)).Tag.ToString(), DbType.Boolean));
-                npgsqlCommand.Parameters[((Control)(base.Controls[i] as zPanelYesNo)).Tag.ToString()].Value = (base.Controls[i] as zPanelYesNo).CheckYes;
+                npgsqlCommand.Parameters.Add(new NpgsqlParameter(base.Controls[i].Tag.ToString(), DbType.Boolean));
+                npgsqlCommand.Parameters[base.Controls[i].Tag.ToString()].Value = (base.Controls[i] as zPanelYesNo).CheckYes;
             }
             else
             {
@@ -720,7 +720,7 @@ public partial class FormDetail : Form
                 {
                     continue;
                 }
-                npgsqlCommand.Parameters.Add(new NpgsqlParameter(((Control)(base.Controls[i] as zComboHaizoku)).Tag.ToString(), NpgsqlDbType.Integer));
+                npgsqlCommand.Parameters.Add(new NpgsqlParameter(base.Controls[i].Tag.ToString(), NpgsqlDbType.Integer));
                 // -1 is saved when nothing is selected, matching the -1 that GetData treats as no
                 // department.
                 int value = -1;
@@ -731,7 +731,7 @@ public partial class FormDetail : Form
                 catch
                 {
                 }
-                npgsqlCommand.Parameters[((Control)(base.Controls[i] as zComboHaizoku)).Tag.ToString()].Value = value;
+                npgsqlCommand.Parameters[base.Controls[i].Tag.ToString()].Value = value;
             }
         }
         // The log entry is written only after the statement succeeds; an exception here leaves the

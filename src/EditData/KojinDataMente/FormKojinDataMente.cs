@@ -64,7 +64,7 @@ namespace Fenroza.com.Zebra7.EditData.KojinDataMente
         #endregion
 
         #region ボタン操作
-        private void button1_Click(System.Object sender, System.EventArgs e)
+        private void buttonClose_Click(System.Object sender, System.EventArgs e)
         {
             this.Close();
         }
