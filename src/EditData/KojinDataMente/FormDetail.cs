@@ -737,7 +737,7 @@ public partial class FormDetail : Form
         // The log entry is written only after the statement succeeds; an exception here leaves the
         // dialog open and nothing logged.
         npgsqlCommand.ExecuteNonQuery();
-        ClassLog.Write(FormMain.GlobalCon, Program.User_id, global::System.Net.Dns.GetHostName(), ClassKojinData.GetTableNameE(FTable_no) + " : " + FMode + " at " + FKojin_cd);
+        ClassLog.Write(FormMain.GlobalCon, Program.User_id, System.Net.Dns.GetHostName(), ClassKojinData.GetTableNameE(FTable_no) + " : " + FMode + " at " + FKojin_cd);
         Close();
     }
 }
